@@ -1,0 +1,13 @@
+namespace ProDataIPC {
+    using ProDataIPC;
+    
+    
+    public struct PRO_LOCATION {
+        
+        public double X;
+        
+        public double Y;
+        
+        public double Z;
+    }
+}

@@ -1,0 +1,11 @@
+namespace ProDataIPC {
+    using ProDataIPC;
+    
+    
+    public struct PRO_SEGMENT {
+        
+        public PRO_POINT Point1;
+        
+        public PRO_POINT Point2;
+    }
+}

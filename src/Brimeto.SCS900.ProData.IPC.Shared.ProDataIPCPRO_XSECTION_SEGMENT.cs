@@ -1,0 +1,11 @@
+namespace ProDataIPC {
+    using ProDataIPC;
+    
+    
+    public struct PRO_XSECTION_SEGMENT {
+        
+        public PRO_XSECTION_POINT Point1;
+        
+        public PRO_XSECTION_POINT Point2;
+    }
+}

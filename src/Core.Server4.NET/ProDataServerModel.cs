@@ -1,0 +1,345 @@
+using Brimeto.SCS900.Data.ProData;
+
+namespace ProDataIPC
+{
+    public partial class ProDataServerModel
+    {
+        public byte[] TM_ComputeGradeVal(byte[] commands)
+        {
+            int AlignmentHandle; double dStation; int DesignLane, iResultCode; double dPivHorizOffset, dRefHeight;
+
+            IPCCommand cmd = new IPCCommand(0x30, commands);
+
+            AlignmentHandle = cmd.GetInt(0);
+            dStation = cmd.GetDouble(1);
+            DesignLane = cmd.GetInt(2);
+            dPivHorizOffset = cmd.GetDouble(3);
+            dRefHeight = cmd.GetDouble(4);
+
+            iResultCode = EngineInterop.TM_ComputeGradeVal
+                (AlignmentHandle, dStation, ref DesignLane, ref dPivHorizOffset, ref dRefHeight);
+
+            cmd.SetInt(2, DesignLane);
+            cmd.SetDouble(3, dPivHorizOffset);
+            cmd.SetDouble(4, dRefHeight);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_NewPolyseg(byte[] commands)
+        {
+            int Hwnd, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x31, commands);
+
+            Hwnd = cmd.GetInt(0);
+
+            iResultCode = EngineInterop.TM_NewPolyseg
+                (ref Hwnd);
+
+            cmd.SetInt(0, Hwnd);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_ComputePolysegRec(byte[] commands)
+        {
+            int PolysegHandle, PolysegID; double dStation, dPOffset, dELev; int pType, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x32, commands);
+
+            PolysegHandle = cmd.GetInt(0);
+            PolysegID = cmd.GetInt(1);
+            dStation = cmd.GetDouble(2);
+            dPOffset = cmd.GetDouble(3);
+            dELev = cmd.GetDouble(4);
+            pType = cmd.GetInt(5);
+
+            iResultCode = EngineInterop.TM_ComputePolysegRec
+                (PolysegHandle, PolysegID, dStation, ref dPOffset, ref dELev, ref pType);
+
+            cmd.SetDouble(3, dPOffset);
+            cmd.SetDouble(4, dELev);
+            cmd.SetInt(5, pType);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_StationPolyseg(byte[] commands)
+        {
+            double dStation; int PolysegID, iResultCode; double dOutValue;
+
+            IPCCommand cmd = new IPCCommand(0x33, commands);
+
+            dStation = cmd.GetDouble(0);
+            PolysegID = cmd.GetInt(1);
+            dOutValue = cmd.GetDouble(2);
+
+            iResultCode = EngineInterop.TM_StationPolyseg
+                (dStation, PolysegID, ref dOutValue);
+
+            cmd.SetDouble(2, dOutValue);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_DeletePolyseg(byte[] commands)
+        {
+            int PolysegID, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x34, commands);
+
+            PolysegID = cmd.GetInt(0);
+
+            iResultCode = EngineInterop.TM_DeletePolyseg
+                (PolysegID);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_OffsetPolyseg(byte[] commands)
+        {
+            int PolysegID, SpiralXingIndex, iResultCode; double dTargetStation;
+
+            IPCCommand cmd = new IPCCommand(0x35, commands);
+
+            PolysegID = cmd.GetInt(0);
+            dTargetStation = cmd.GetDouble(1);
+            SpiralXingIndex = cmd.GetInt(2);
+
+            iResultCode = EngineInterop.TM_OffsetPolyseg
+                (PolysegID, dTargetStation, ref SpiralXingIndex);
+
+            cmd.SetInt(2, SpiralXingIndex);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_LinearizePolyseg(byte[] commands)
+        {
+            int[] szArray; int iPolysegID, iSpiralXingCount, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x36, commands);
+
+            szArray = cmd.GetIntArray(0);
+            iPolysegID = cmd.GetInt(1);
+            iSpiralXingCount = cmd.GetInt(2);
+
+            iResultCode = EngineInterop.TM_LinearizePolyseg
+                (szArray, iPolysegID, iSpiralXingCount);
+
+            cmd.SetIntArray(0, szArray);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_PolysegToRec(byte[] commands)
+        {
+            int iPolysegID, iPointNumberOffset, iScaleFactor, iMODataFlag, AMWFlag, rotation, plane, wvsign, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iRecordID, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x37, commands);
+
+            iPolysegID = cmd.GetInt(0);
+            iPointNumberOffset = cmd.GetInt(1);
+            iScaleFactor = cmd.GetInt(2);
+            iMODataFlag = cmd.GetInt(3);
+            AMWFlag = cmd.GetInt(4);
+            rotation = cmd.GetInt(5);
+            plane = cmd.GetInt(6);
+            wvsign = cmd.GetInt(7);
+            sUserDefinedWLGlobalFlag = cmd.GetInt(8);
+            sSpecificWLFlag = cmd.GetInt(9);
+            sNatExtFlag = cmd.GetInt(10);
+            iRecordID = cmd.GetInt(11);
+
+            iResultCode = EngineInterop.TM_PolysegToRec
+                (iPolysegID, iPointNumberOffset, iScaleFactor, iMODataFlag, AMWFlag, rotation, plane, wvsign, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, ref iRecordID);
+
+            cmd.SetInt(11, iRecordID);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_LocateStationOnPolyseg(byte[] commands)
+        {
+            int iPolysegID, iLocateFlag, iResultCode; double dStation;
+            P3EngVcAPIContants.tmPOINT3D t3Point = new P3EngVcAPIContants.tmPOINT3D(); double d1, d2, d3;
+
+            IPCCommand cmd = new IPCCommand(0x38, commands);
+
+            iPolysegID = cmd.GetInt(0);
+            dStation = cmd.GetDouble(1);
+            iLocateFlag = cmd.GetInt(2);
+            t3Point.x = cmd.GetDouble(3);
+            t3Point.y = cmd.GetDouble(4);
+            t3Point.z = cmd.GetDouble(5);
+            d1 = cmd.GetDouble(6);
+            d2 = cmd.GetDouble(7);
+            d3 = cmd.GetDouble(8);
+
+            iResultCode = EngineInterop.TM_LocateStationOnPolyseg
+                (iPolysegID, dStation, ref iLocateFlag, ref t3Point, ref d1, ref d2, ref d3);
+
+            cmd.SetInt(2, iLocateFlag);
+            cmd.SetDouble(3, t3Point.x);
+            cmd.SetDouble(4, t3Point.y);
+            cmd.SetDouble(5, t3Point.z);
+            cmd.SetDouble(6, d1);
+            cmd.SetDouble(7, d2);
+            cmd.SetDouble(8, d3);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_PolysegHead(byte[] commands)
+        {
+            int PolysegID, XLocation, PolysegRecordType, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x39, commands);
+
+            PolysegID = cmd.GetInt(0);
+            XLocation = cmd.GetInt(1);
+            PolysegRecordType = cmd.GetInt(2);
+
+            iResultCode = EngineInterop.TM_PolysegHead
+                (PolysegID, ref XLocation, ref PolysegRecordType);
+
+            cmd.SetInt(1, XLocation);
+            cmd.SetInt(2, PolysegRecordType);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_PolysegNode(byte[] commands)
+        {
+            int Hwnd, PolysegID, NodeID, GradeInIndex, GradeOutIndex, SpeedInIndex, SpeedOutIndex, SuperInIndex, SuperOutIndex, iResultCode;
+            double dXLocation, dGradeIn, dGradeOut, dSpeedIn;
+
+            IPCCommand cmd = new IPCCommand(0x3A, commands);
+
+            Hwnd = cmd.GetInt(0);
+            PolysegID = cmd.GetInt(1);
+            NodeID = cmd.GetInt(2);
+            GradeInIndex = cmd.GetInt(3);
+            GradeOutIndex = cmd.GetInt(4);
+            SpeedInIndex = cmd.GetInt(5);
+            SpeedOutIndex = cmd.GetInt(6);
+            SuperInIndex = cmd.GetInt(7);
+            SuperOutIndex = cmd.GetInt(8);
+            dXLocation = cmd.GetDouble(9);
+            dGradeIn = cmd.GetDouble(10);
+            dGradeOut = cmd.GetDouble(11);
+            dSpeedIn = cmd.GetDouble(12);
+
+            iResultCode = EngineInterop.TM_PolysegNode
+                (Hwnd, ref PolysegID, ref NodeID, ref GradeInIndex, ref GradeOutIndex, ref SpeedInIndex, ref SpeedOutIndex, ref SuperInIndex, ref SuperOutIndex, ref dXLocation, ref dGradeIn, ref dGradeOut, ref dSpeedIn);
+
+            cmd.SetInt(1, PolysegID);
+            cmd.SetInt(2, NodeID);
+            cmd.SetInt(3, GradeInIndex);
+            cmd.SetInt(4, GradeOutIndex);
+            cmd.SetInt(5, SpeedInIndex);
+            cmd.SetInt(6, SpeedOutIndex);
+            cmd.SetInt(7, SuperInIndex);
+            cmd.SetInt(8, SuperOutIndex);
+            cmd.SetDouble(9, dXLocation);
+            cmd.SetDouble(10, dGradeIn);
+            cmd.SetDouble(11, dGradeOut);
+            cmd.SetDouble(12, dSpeedIn);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_CopyPolyseg(byte[] commands)
+        {
+            int PolysegOrigin, PolysegCopy, iResultCode;
+
+            IPCCommand cmd = new IPCCommand(0x3B, commands);
+
+            PolysegOrigin = cmd.GetInt(0);
+            PolysegCopy = cmd.GetInt(1);
+
+            iResultCode = EngineInterop.TM_CopyPolyseg
+                (PolysegOrigin, ref PolysegCopy);
+
+            cmd.SetInt(1, PolysegCopy);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_GetHeaderPolyseg(byte[] commands)
+        {
+            int PolysegID, SpiralXingIndex, SpiralXingType, iResultCode, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iExtraFlag; double dStartStation, dEndStation, dUserDefinedWLGlobal, dExtraValue1, dExtraValue2;
+
+
+            IPCCommand cmd = new IPCCommand(0x3C, commands);
+
+            PolysegID = cmd.GetInt(0);
+            dStartStation = cmd.GetDouble(1);
+            dEndStation = cmd.GetDouble(2);
+            dUserDefinedWLGlobal = cmd.GetDouble(3);
+            dExtraValue1 = cmd.GetDouble(4);
+            dExtraValue2 = cmd.GetDouble(5);
+            SpiralXingIndex = cmd.GetInt(6);
+            SpiralXingType = cmd.GetInt(7);
+            sUserDefinedWLGlobalFlag = cmd.GetInt(8);
+            sSpecificWLFlag = cmd.GetInt(9);
+            sNatExtFlag = cmd.GetInt(10);
+            iExtraFlag = cmd.GetInt(11);
+
+            iResultCode = EngineInterop.TM_GetHeaderPolyseg
+                (PolysegID, ref dStartStation, ref dEndStation, ref dUserDefinedWLGlobal, ref dExtraValue1, ref dExtraValue2, ref SpiralXingIndex, ref SpiralXingType, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref sNatExtFlag, ref iExtraFlag);
+
+            cmd.SetDouble(1, dStartStation);
+            cmd.SetDouble(2, dEndStation);
+            cmd.SetDouble(3, dUserDefinedWLGlobal);
+            cmd.SetDouble(4, dExtraValue1);
+            cmd.SetDouble(5, dExtraValue2);
+            cmd.SetInt(6, SpiralXingIndex);
+            cmd.SetInt(7, SpiralXingType);
+            cmd.SetInt(8, sUserDefinedWLGlobalFlag);
+            cmd.SetInt(9, sSpecificWLFlag);
+            cmd.SetInt(10, sNatExtFlag);
+            cmd.SetInt(11, iExtraFlag);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+
+        public byte[] TM_GetPointPolyseg(byte[] commands)
+        {
+            int PolysegID, iResultCode, SpiralXingIndex, SpiralXingType, sNatExtFlag, sUserDefinedWLGlobalFlag, sSpecificWLFlag, iPointCode, ToleranceFactor, dStation; double dX, dY, dZ; byte[] dbfRecord;
+
+            IPCCommand cmd = new IPCCommand(0x3D, commands);
+
+            PolysegID = cmd.GetInt(0);
+            ToleranceFactor = cmd.GetInt(1);
+            dStation = cmd.GetInt(2);
+            dX = cmd.GetDouble(3);
+            dY = cmd.GetDouble(4);
+            dZ = cmd.GetDouble(5);
+            SpiralXingIndex = cmd.GetInt(6);
+            SpiralXingType = cmd.GetInt(7);
+            sNatExtFlag = cmd.GetInt(8);
+            sUserDefinedWLGlobalFlag = cmd.GetInt(9);
+            sSpecificWLFlag = cmd.GetInt(10);
+            iPointCode = cmd.GetInt(11);
+            dbfRecord = cmd.GetByteArray(12);
+
+            iResultCode = EngineInterop.TM_GetPointPolyseg
+                (PolysegID, ToleranceFactor, dStation, ref dX, ref dY, ref dZ, ref SpiralXingIndex, ref SpiralXingType, ref sNatExtFlag, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref iPointCode, dbfRecord);
+
+            cmd.SetDouble(3, dX);
+            cmd.SetDouble(4, dY);
+            cmd.SetDouble(5, dZ);
+            cmd.SetInt(6, SpiralXingIndex);
+            cmd.SetInt(7, SpiralXingType);
+            cmd.SetInt(8, sNatExtFlag);
+            cmd.SetInt(9, sUserDefinedWLGlobalFlag);
+            cmd.SetInt(10, sSpecificWLFlag);
+            cmd.SetInt(11, iPointCode);
+            cmd.SetByteArray(12, dbfRecord);
+
+            return cmd.OutputToClient(iResultCode);
+        }
+    }
+}

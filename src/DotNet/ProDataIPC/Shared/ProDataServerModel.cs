@@ -1,0 +1,250 @@
+using System.Collections.Generic;
+using Brimeto.Notelib;
+using DPT3D = Brimeto.SCS900.Data.ProData.GeoAPI.DPT3D;
+using LinearType = Brimeto.SCS900.Data.ProData.TMFormatUnits.LinearType;
+using POLYSEG_NODE = Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_NODE;
+using TpUnitsApi = Brimeto.SCS900.Data.ProData.TpUnitsApi;
+namespace ProDataIPC
+{
+    public partial class ProDataServerModel
+    {
+        public byte[] PSEG_InsertPointPolyseg(byte[] commands)
+        {
+            IPCCommand pcsCmdObj = new IPCCommand(104, commands);
+            int RefID = pcsCmdObj.GetInt(0);
+            int SegmentID = pcsCmdObj.GetInt(1);
+            double Station = pcsCmdObj.GetDouble(2);
+            double Elevation = pcsCmdObj.GetDouble(3);
+            double InstrumentHeight = pcsCmdObj.GetDouble(4);
+            int FeatureCode = pcsCmdObj.GetInt(5);
+            int CodeType = pcsCmdObj.GetInt(6);
+            int DescriptionIndex = pcsCmdObj.GetInt(7);
+            int AttribIndex = pcsCmdObj.GetInt(8);
+            int BinaryXountIndex = pcsCmdObj.GetInt(9);
+            string EntityNumberplain = pcsCmdObj.GetString(10);
+            int CreationDate = pcsCmdObj.GetInt(11);
+            DPT3D LocalPt = new DPT3D();
+            LocalPt.x = Station;
+            LocalPt.y = Elevation;
+            LocalPt.z = InstrumentHeight;
+            POLYSEG_NODE pResp = PolySegNative.InsertPointNode(RefID, SegmentID, ref LocalPt, FeatureCode, CodeType, DescriptionIndex, AttribIndex, BinaryXountIndex, EntityNumberplain, ref CreationDate);
+            pcsCmdObj.SetDouble(2, Station);
+            pcsCmdObj.SetDouble(3, Elevation);
+            pcsCmdObj.SetDouble(4, InstrumentHeight);
+            pcsCmdObj.SetInt(11, CreationDate);
+            pcsCmdObj.SetPolysegNode(12, pResp);
+            return pcsCmdObj.OutputToClient(pResp != null ? 0 : -1);
+        }
+        public byte[] PSEG_FormSegmentPolyseg(byte[] commands)
+        {
+            IPCCommand pcsCmdObj = new IPCCommand(105, commands);
+            int RefId = pcsCmdObj.GetInt(0);
+            int SegmentID = pcsCmdObj.GetInt(1);
+            int StartIndex = pcsCmdObj.GetInt(2);
+            int NumPoints = pcsCmdObj.GetInt(3);
+            int Interval = pcsCmdObj.GetInt(4);
+            double Elevation = pcsCmdObj.GetDouble(5);
+            double InstrumentHeight = pcsCmdObj.GetDouble(6);
+            double Station = pcsCmdObj.GetDouble(7);
+            double Elevation2 = pcsCmdObj.GetDouble(8);
+            double Elevation3 = pcsCmdObj.GetDouble(9);
+            double LastStation = pcsCmdObj.GetDouble(10);
+            int CreationDate = pcsCmdObj.GetInt(11);
+            int NumPointsInserted;
+            DPT3D LocalPt = new DPT3D();
+            LocalPt.x = Elevation;
+            LocalPt.y = InstrumentHeight;
+            LocalPt.z = Station;
+            NumPointsInserted = (int)PolySegNative.FormSegmentPolyseg(RefId, SegmentID, StartIndex, NumPoints, Interval, ref LocalPt, ref Elevation2, ref Elevation3, ref LastStation, ref CreationDate);
+            pcsCmdObj.SetDouble(5, Elevation);
+            pcsCmdObj.SetDouble(6, InstrumentHeight);
+            pcsCmdObj.SetDouble(7, Station);
+            pcsCmdObj.SetDouble(8, Elevation2);
+            pcsCmdObj.SetDouble(9, Elevation3);
+            pcsCmdObj.SetDouble(10, LastStation);
+            pcsCmdObj.SetInt(11, CreationDate);
+            return pcsCmdObj.OutputToClient(NumPointsInserted);
+        }
+        public byte[] PSEG_InsertArcPolyseg(byte[] commands)
+        {
+            IPCCommand pcsCmdObj = new IPCCommand(106, commands);
+            int nRefId = pcsCmdObj.GetInt(0);
+            int nSegmentID = pcsCmdObj.GetInt(1);
+            int nStation = pcsCmdObj.GetInt(2);
+            double fElevation = pcsCmdObj.GetDouble(3);
+            double fInstrumentHeight = pcsCmdObj.GetDouble(4);
+            double fDeflectionAngle = pcsCmdObj.GetDouble(5);
+            double xInitial = pcsCmdObj.GetDouble(6);
+            double yInitial = pcsCmdObj.GetDouble(7);
+            double zInitial = pcsCmdObj.GetDouble(8);
+            int nTurnsLeft = pcsCmdObj.GetInt(9);
+            int nFeatureCode = pcsCmdObj.GetInt(10);
+            int nCodeType = pcsCmdObj.GetInt(11);
+            int nDescriptionIndex = pcsCmdObj.GetInt(12);
+            int nAttribIndex = pcsCmdObj.GetInt(13);
+            int nBinaryCountIndex = pcsCmdObj.GetInt(14);
+            string pszPlainNumber = pcsCmdObj.GetString(15);
+            int localCreationDate = pcsCmdObj.GetInt(16);
+            DPT3D PtInitial = default(DPT3D);
+            PtInitial.x = fElevation;
+            PtInitial.y = fInstrumentHeight;
+            PtInitial.z = fDeflectionAngle;
+            DPT3D PtInst = default(DPT3D);
+            PtInst.x = xInitial;
+            PtInst.y = yInitial;
+            PtInst.z = zInitial;
+            POLYSEG_NODE pResp = PolySegNative.InsertArcNode(nRefId, nSegmentID, nStation, ref PtInitial, ref PtInst, nTurnsLeft, nFeatureCode, nCodeType, nDescriptionIndex, nAttribIndex, nBinaryCountIndex, pszPlainNumber, ref localCreationDate);
+            pcsCmdObj.SetDouble(3, fElevation);
+            pcsCmdObj.SetDouble(4, fInstrumentHeight);
+            pcsCmdObj.SetDouble(5, fDeflectionAngle);
+            pcsCmdObj.SetDouble(6, xInitial);
+            pcsCmdObj.SetDouble(7, yInitial);
+            pcsCmdObj.SetDouble(8, zInitial);
+            pcsCmdObj.SetInt(16, localCreationDate);
+            pcsCmdObj.SetPolysegNode(17, pResp);
+            return pcsCmdObj.OutputToClient(pResp != null ? 0 : -1);
+        }
+        public byte[] TMO_GetPolyline(byte[] commands)
+        {
+            IPCCommand pcsCmdObj = new IPCCommand(107, commands);
+            LinearType eLinearType = (LinearType)pcsCmdObj.GetInt(0);
+            int nHorizAlignId = pcsCmdObj.GetInt(1);
+            double fStart = pcsCmdObj.GetDouble(2);
+            double fEnd = pcsCmdObj.GetDouble(3);
+            PRO_SEGMENT[] polyline = this.BuildPolylineSegments(eLinearType, nHorizAlignId, fStart, fEnd);
+            pcsCmdObj.SetBool(4, (polyline.Length > 0));
+            pcsCmdObj.SetProSegmentArray(5, polyline);
+            return pcsCmdObj.OutputToClient(1);
+        }
+        private PRO_SEGMENT[] BuildPolylineSegments(LinearType eLinearType, int nHorizAlignId, double fStart, double fEnd)
+        {
+            List<PRO_SEGMENT> Lines = new List<PRO_SEGMENT>();
+            int NumParts = default(int);
+            EngineInterop.TM_CopyPolyseg(nHorizAlignId, ref NumParts);
+            int[] rgNumPartPoints = new int[16];
+            rgNumPartPoints[0] = 0;
+            rgNumPartPoints[1] = 0;
+            rgNumPartPoints[2] = 1;
+            rgNumPartPoints[3] = 30;
+            rgNumPartPoints[4] = 30;
+            rgNumPartPoints[5] = 30;
+            rgNumPartPoints[6] = 30;
+            rgNumPartPoints[7] = 30;
+            EngineInterop.TM_LinearizePolyseg(rgNumPartPoints, 100, NumParts);
+            int BeginningPoint = 0;
+            int EndPoint = 0;
+            EngineInterop.TM_PolysegHead(NumParts, ref BeginningPoint, ref EndPoint);
+            double StartStation = TpUnitsApi.MetersToTpUnits(fStart, eLinearType);
+            double EndStation = TpUnitsApi.MetersToTpUnits(fEnd, eLinearType);
+            double PreviousStation = double.MinValue;
+            PRO_POINT Last = default(PRO_POINT);
+            bool bPrevExist = false;
+            int PrevNode = 0;
+            int CurrentNode = BeginningPoint;
+            while (CurrentNode != 0)
+            {
+                int nNodeType = 0;
+                int nInfo1 = 0;
+                int nInfo2 = 0;
+                int nInfo3 = 0;
+                int nInfo4 = 0;
+                int nInfo5 = 0;
+                int NextNode = 0;
+                double fX = 0;
+                double fY = 0;
+                double fZ = 0;
+                double fStation = 0;
+                EngineInterop.TM_PolysegNode(CurrentNode, ref nNodeType, ref nInfo1, ref nInfo2, ref nInfo3, ref nInfo4, ref nInfo5, ref PrevNode, ref NextNode, ref fX, ref fY, ref fZ, ref fStation);
+                NLLocation Location = new NLLocation(TpUnitsApi.TpUnitsToMeters(fX, eLinearType), TpUnitsApi.TpUnitsToMeters(fY, eLinearType), TpUnitsApi.TpUnitsToMeters(fZ, eLinearType));
+                if (bPrevExist == true)
+                {
+                    PRO_POINT CrossPoint = default(PRO_POINT);
+                    bool bCrossed = false;
+                    if (!NLMath.IsZeroStationDistance(fStation - StartStation) && fStation - StartStation >= 0.0 && PreviousStation - StartStation < 0.0)
+                    {
+                        Brimeto.SCS900.Data.ProData.P3EngVcAPIContants.tmPOINT3D Pt3D = default(Brimeto.SCS900.Data.ProData.P3EngVcAPIContants.tmPOINT3D);
+                        int nPart = 0;
+                        double fValue1 = 0;
+                        double fValue2 = 0;
+                        double fValue3 = 0;
+                        if (EngineInterop.TM_LocateStationOnPolyseg(NumParts, StartStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
+                        {
+                            CrossPoint = new PRO_POINT();
+                            CrossPoint.X = TpUnitsApi.TpUnitsToMeters(Pt3D.x, eLinearType);
+                            CrossPoint.Y = TpUnitsApi.TpUnitsToMeters(Pt3D.y, eLinearType);
+                            CrossPoint.Z = TpUnitsApi.TpUnitsToMeters(Pt3D.z, eLinearType);
+                            CrossPoint.Station = TpUnitsApi.TpUnitsToMeters(StartStation, eLinearType);
+                            bCrossed = true;
+                        }
+                    }
+                    else if (!NLMath.IsZeroStationDistance(fStation - EndStation) && fStation - EndStation >= 0.0 && PreviousStation - EndStation < 0.0)
+                    {
+                        Brimeto.SCS900.Data.ProData.P3EngVcAPIContants.tmPOINT3D Pt3D = default(Brimeto.SCS900.Data.ProData.P3EngVcAPIContants.tmPOINT3D);
+                        int nPart = 0;
+                        double fValue1 = 0;
+                        double fValue2 = 0;
+                        double fValue3 = 0;
+                        if (EngineInterop.TM_LocateStationOnPolyseg(NumParts, EndStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
+                        {
+                            CrossPoint = new PRO_POINT();
+                            CrossPoint.X = TpUnitsApi.TpUnitsToMeters(Pt3D.x, eLinearType);
+                            CrossPoint.Y = TpUnitsApi.TpUnitsToMeters(Pt3D.y, eLinearType);
+                            CrossPoint.Z = TpUnitsApi.TpUnitsToMeters(Pt3D.z, eLinearType);
+                            CrossPoint.Station = TpUnitsApi.TpUnitsToMeters(EndStation, eLinearType);
+                            bCrossed = true;
+                        }
+                    }
+                    if (bCrossed)
+                    {
+                        PRO_SEGMENT CrossSegment = new PRO_SEGMENT();
+                        CrossSegment.Point1 = Last;
+                        CrossSegment.Point2 = CrossPoint;
+                        Lines.Add(CrossSegment);
+                        Last = CrossPoint;
+                        bPrevExist = true;
+                    }
+                }
+                PRO_POINT LastPoint = new PRO_POINT();
+                LastPoint.X = Location.x;
+                LastPoint.Y = Location.y;
+                LastPoint.Z = Location.z;
+                LastPoint.Station = TpUnitsApi.TpUnitsToMeters(fStation, eLinearType);
+                if (bPrevExist == true)
+                {
+                    PRO_SEGMENT NewSegment = new PRO_SEGMENT();
+                    NewSegment.Point1 = Last;
+                    NewSegment.Point2 = LastPoint;
+                    Lines.Add(NewSegment);
+                }
+                PrevNode = CurrentNode;
+                CurrentNode = NextNode;
+                PreviousStation = fStation;
+                Last = LastPoint;
+                bPrevExist = true;
+            }
+            EngineInterop.TM_DeletePolyseg(NumParts);
+            return Lines.ToArray();
+        }
+        public byte[] TMO_InitStations(byte[] commands)
+        {
+            IPCCommand pcsCmdObj = new IPCCommand(108, commands);
+            bool bObjExist = pcsCmdObj.GetBool(0);
+            int nPolylineType = pcsCmdObj.GetInt(1);
+            int nPolylineID = pcsCmdObj.GetInt(2);
+            int nPointNo = pcsCmdObj.GetInt(3);
+            int LineDeltaDistance = pcsCmdObj.GetInt(4);
+            bool DistanceAutoInc = pcsCmdObj.GetBool(5);
+            bool useNewAlgo2024 = pcsCmdObj.GetBool(6);
+            double InitialDistanceIncrement = pcsCmdObj.GetDouble(7);
+            double LineStartStation = pcsCmdObj.GetDouble(8);
+            double LineEndStation = pcsCmdObj.GetDouble(9);
+            bool resp = this.SearchBestValue(bObjExist, nPolylineType, nPolylineID, nPointNo, LineDeltaDistance, ref DistanceAutoInc, ref useNewAlgo2024, ref InitialDistanceIncrement, ref LineStartStation, ref LineEndStation);
+            pcsCmdObj.SetBool(5, DistanceAutoInc);
+            pcsCmdObj.SetDouble(7, InitialDistanceIncrement);
+            pcsCmdObj.SetDouble(8, LineStartStation);
+            pcsCmdObj.SetDouble(9, LineEndStation);
+            pcsCmdObj.SetBool(6, useNewAlgo2024);
+            return pcsCmdObj.OutputToClient(resp ? 1 : 0);
+        }
+    }
+}

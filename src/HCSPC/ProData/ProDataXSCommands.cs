@@ -1,0 +1,365 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using Brimeto.Notelib;
+using Brimeto.SCS900.Data.ProData;
+using Brimeto.SCS900.Framework.Data;
+using LinearType = Brimeto.SCS900.Data.ProData.TMFormatUnits.LinearType;
+using PolysegAPIConstants = Brimeto.SCS900.Data.ProData.PolysegAPIConstants;
+using tmPOINT3D = Brimeto.SCS900.Data.ProData.P3EngVcAPIContants.tmPOINT3D;
+
+namespace ProDataIPC
+{
+  public partial class ProDataServerModel
+  {
+    #region Private Functions
+
+    private bool TryResolveSectionPoint(int iPosition, int iAlignment, double dStation, int iAlignmentDesignCode, out double dLength, out double dAzimuth)
+    {
+      dLength = -9.99e+27;
+      dAzimuth = -9.99e+27;
+
+      int segment = 0;
+      var point = default(tmPOINT3D);
+      double x = 0;
+      double y = 0;
+      double z = 0;
+      double length = 0;
+
+      if (EngineInterop.TM_StationToLengthHal(dStation, iAlignmentDesignCode, iPosition, ref length) != 0)
+        return (false);
+
+      if (EngineInterop.TM_LocateStationOnPolyseg(iAlignment, length, ref segment, ref point, ref x, ref y, ref z) != 0)
+        return (false);
+
+      var temp = new NLLocation(0, 0);
+
+      temp.Inverse(new NLLocation(y, z), out dAzimuth);
+
+      dLength = length;
+
+      return (true);
+    }
+
+    private bool TryBuildCrossSection(LinearType unitType, int iPosition, int iAlignment, double dStation, int iAlignmentDesignCode,
+      bool bMultiplePolylines, bool bCreatePlacement, out double dLength, out NLLocation loc, out double dAzimuth, out List<PRO_XSECTION_POLYLINE_INTERNAL> pplines)
+    {
+      dLength = -9.99e+27;
+      loc = NLLocation.GetInvalidLoc();
+      dAzimuth = -9.99e+27;
+      pplines = new List<PRO_XSECTION_POLYLINE_INTERNAL>();
+
+      int xsection = 0;
+      int polyseg = 0;
+
+      if (EngineInterop.TM_InitXsection(ref xsection) != 0)
+        return (false);
+
+      try
+      {
+        double xgrid = 0;
+        double ygrid = 0;
+        double unused = 0;
+        int info1 = 0;
+        int info2 = 0;
+        int info3 = 0;
+        int info4 = 0;
+        int info5 = 0;
+        int info6 = 0;
+        int info7 = 0;
+        int info8 = 0;
+        int info9 = 0;
+        int info10 = 0;
+        int info11 = 0;
+
+        var cache = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)) * 25);
+
+        if (EngineInterop.TM_GetXDesign(dStation, xsection, iAlignmentDesignCode, 1, 0, ref xgrid, ref ygrid, ref unused, ref unused,
+              ref info1, ref info2, ref info3, ref info4, ref info5, ref info6, ref info7, ref info8, ref info9, ref polyseg, ref info10, ref info11, cache) != 0)
+        {
+          Marshal.FreeHGlobal(cache);
+          Trace.WriteLine(XorTextTransform.ApplyXor("", 62863));
+          return (false);
+        }
+
+        Marshal.FreeHGlobal(cache);
+
+        double headerValue = 0;
+        int headerFlag = 0;
+        int pointCount = 0;
+
+        if (EngineInterop.TM_GetHeaderPolyseg(polyseg, ref headerValue, ref headerValue, ref headerValue, ref headerValue, ref headerValue,
+              ref headerFlag, ref pointCount, ref headerFlag, ref headerFlag, ref headerFlag, ref headerFlag) != 0)
+          return (false);
+
+        if (pointCount < 1)
+          return (false);
+
+        loc = new NLLocation(TpUnitsApi.TpUnitsToMeters(xgrid, unitType), TpUnitsApi.TpUnitsToMeters(ygrid, unitType));
+
+        if (!TryResolveSectionPoint(iPosition, iAlignment, dStation, iAlignmentDesignCode, out dLength, out dAzimuth))
+          return (false);
+
+        dLength = TpUnitsApi.TpUnitsToMeters(dLength, unitType);
+
+        var planeTransform = new CPBasedXSectionPlane(loc, dAzimuth, false);
+
+        if (bMultiplePolylines)
+        {
+          if (BuildPolylines(unitType, xsection, polyseg, dLength, planeTransform, bCreatePlacement, ref pplines))
+            return (true);
+
+          return (false);
+        }
+
+        if (BuildPolyline(unitType, xsection, polyseg, dLength, planeTransform, bCreatePlacement, ref pplines))
+          return (true);
+
+        return (false);
+      }
+      finally
+      {
+        EngineInterop.TM_FreeXsection(xsection);
+      }
+    }
+
+    private bool TryReadPolysegs(LinearType linearUnits, int position, out List<List<PRO_LOCATION>> listPolylines)
+    {
+      listPolylines = null;
+
+      var cacheStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
+      var cacheIntPtrHeader = new IntPtr(position);
+
+      //Copy the unmanaged structure to the managed local copy of the header structure.
+      Marshal.PtrToStructure(cacheIntPtrHeader, cacheStructureHeader);
+
+      if (cacheStructureHeader.n < 2)
+        return (false);
+
+      listPolylines = new List<List<PRO_LOCATION>>();
+
+      var listCoords = new List<PRO_LOCATION>();
+      var structInCachePtr = new IntPtr(cacheStructureHeader.first);
+
+      while (structInCachePtr != IntPtr.Zero)
+      {
+        var structInCache = new PolysegAPIConstants.POLYSEG_NODE();
+        Marshal.PtrToStructure(structInCachePtr, structInCache);
+
+        var ctTIELEFT = new PolysegAPIConstants.POLYSEG_STATUS();
+        ctTIELEFT.Init(structInCache.status);
+
+        double x = TpUnitsApi.TpUnitsToMeters(structInCache.point.x, linearUnits);
+        double y = TpUnitsApi.TpUnitsToMeters(structInCache.point.y, linearUnits);
+        double z = TpUnitsApi.TpUnitsToMeters(structInCache.point.z, linearUnits);
+
+        if (ctTIELEFT.visible == 1)
+        {
+          var coord1UnMarshaled = new PRO_LOCATION();
+          coord1UnMarshaled.X = x;
+          coord1UnMarshaled.Y = y;
+          coord1UnMarshaled.Z = z;
+          listCoords.Add(coord1UnMarshaled);
+        }
+        else
+        {
+          if (listCoords.Count > 0)
+          {
+            var coord1UnMarshaled = new PRO_LOCATION();
+            coord1UnMarshaled.X = x;
+            coord1UnMarshaled.Y = y;
+            coord1UnMarshaled.Z = z;
+            listCoords.Add(coord1UnMarshaled);
+            listPolylines.Add(listCoords);
+            listCoords = new List<PRO_LOCATION>();
+          }
+        }
+
+        structInCachePtr = new IntPtr(structInCache.next);
+      }
+
+      if (listCoords.Count > 1)
+        listPolylines.Add(listCoords);
+
+      if (listPolylines.Count < 1)
+        return (false);
+
+      return (true);
+    }
+
+    private bool TrySearchPolysegAtStation(int position, int alignment, int iAlignmentDesignCode, double dTieRef, double clStation, double offset, ref bool sloped)
+    {
+      sloped = false;
+
+      var cacheStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
+
+      //Copy the unmanaged structure to the managed local copy of the header structure
+      Marshal.PtrToStructure(new IntPtr(alignment), cacheStructureHeader);
+
+      var compareStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
+
+      Marshal.PtrToStructure(new IntPtr(iAlignmentDesignCode), compareStructureHeader);
+
+      if (cacheStructureHeader.n != compareStructureHeader.n)
+        return (true);
+
+      var structInCachePtr = new IntPtr(cacheStructureHeader.first);
+      var compareStructurePtr = new IntPtr(compareStructureHeader.first);
+
+      sloped = true;
+
+      if (position <= 0)
+        return (false);
+
+      int previousPoint = 0;
+      int newPoint = 0;
+      string stationStr = string.Empty;
+      int status = 0;
+
+      while (structInCachePtr != IntPtr.Zero)
+      {
+        var structInCache = new PolysegAPIConstants.POLYSEG_NODE();
+        Marshal.PtrToStructure(structInCachePtr, structInCache);
+
+        PolysegAPIConstants.POLYSEG_NODE compareStructure = null;
+
+        if (compareStructurePtr != IntPtr.Zero)
+        {
+          compareStructure = new PolysegAPIConstants.POLYSEG_NODE();
+          Marshal.PtrToStructure(compareStructurePtr, compareStructure);
+        }
+
+        double newX = structInCache.point.x;
+        double newY = structInCache.point.y;
+
+        if (compareStructure != null)
+        {
+          newX = NLMath.LinearInterpolate(dTieRef, clStation, offset, structInCache.point.x, compareStructure.point.x);
+          newY = NLMath.LinearInterpolate(dTieRef, clStation, offset, structInCache.point.y, compareStructure.point.y);
+        }
+
+        if (EngineInterop.InsertPolysegPointText(newX, newY, 0, position, previousPoint, 1, 22, 0, 0, 0, 0, stationStr, ref newPoint, ref status) != 0)
+          return (false);
+
+        previousPoint = newPoint;
+        newPoint = 0;
+
+        structInCachePtr = new IntPtr(structInCache.next);
+
+        if (compareStructure != null)
+          compareStructurePtr = new IntPtr(compareStructure.next);
+      }
+
+      return (true);
+    }
+
+    #endregion
+
+    #region Functions
+
+    public byte[] TMO_GetTemplateTieSlope(byte[] commands)
+    {
+      LinearType e = default(LinearType);
+      int unitNumber = 0;
+      bool tieSlopeOutput;
+
+      IPCCommand cmd = new IPCCommand(111, commands);
+      e = (LinearType)cmd.GetInt(0);
+      unitNumber = cmd.GetInt(1);
+      PolylineSegments = null;
+      tieSlopeOutput = TryReadPolysegs(e, unitNumber, out PolylineSegments);
+      if (tieSlopeOutput)
+        cmd.SetInt(2, PolylineSegments.Count);
+      else
+        cmd.SetInt(2, 0);
+      return cmd.OutputToClient(1);
+    }
+
+    public byte[] TMO_GetTemplateTieSlopeSegments(byte[] commands)
+    {
+      int index = 0;
+      IPCCommand cmd = new IPCCommand(112, commands);
+      index = cmd.GetInt(0);
+      cmd.SetLocationArray(1, PolylineSegments[index].ToArray());
+      return cmd.OutputToClient(1);
+    }
+
+    public byte[] TMO_CreateTemplateAtStation(byte[] commands)
+    {
+      IPCCommand cmd = new IPCCommand(113, commands);
+
+      var position = cmd.GetInt(0);
+      var alignment = cmd.GetInt(1);
+      var iAlignmentDesignCode = cmd.GetInt(2);
+      var dTieRef = cmd.GetDouble(3);
+      var clStation = cmd.GetDouble(4);
+      var offset = cmd.GetDouble(5);
+      var sloped = cmd.GetBool(6);
+      var buildSlopeRays = TrySearchPolysegAtStation(
+              position,
+              alignment,
+              iAlignmentDesignCode,
+              dTieRef,
+              clStation,
+              offset,
+              ref sloped);
+      cmd.SetBool(6, sloped);
+      return (cmd.OutputToClient(buildSlopeRays ? 0 : -1));
+    }
+
+    /// <summary>
+    /// Marshall all the individual nodes in a structure.
+    /// </summary>
+    /// <param name="commands">
+    /// Pointer to a buffer containing the command and its parameters.
+    /// </param>
+    /// <returns>
+    /// Arguments for the commands
+    /// </returns>
+    public byte[] TMO_MarshalPolysegNode(byte[] commands)
+    {
+      const int desiredCommand = 115;
+
+      // Decode the input parameter
+      IPCCommand cmd = new IPCCommand(desiredCommand, commands);
+
+      int position = cmd.GetInt(0);
+      PolysegAPIConstants.POLYSEG_NODE node;
+      //Parameters setup
+      node = cmd.GetPolysegNode(1);
+      Marshal.PtrToStructure(new IntPtr(position), node);
+      cmd.SetPolysegNode(1, node);
+      return cmd.OutputToClient(0);
+    }
+
+    /// <summary>
+    /// Marshall the header of the polysegment line structure.
+    /// </summary>
+    /// <param name="commands">
+    /// Pointer to a buffer containing the command and its parameters.
+    /// </param>
+    /// <returns>
+    /// Arguments for the commands
+    /// </returns>
+    public byte[] TMO_MarshalPolysegHeader(byte[] commands)
+    {
+      const int desiredCommand = 114;
+
+      // Decode the input parameter
+      var cmd = new IPCCommand(desiredCommand, commands);
+
+      int position = cmd.GetInt(0);
+
+      PolysegAPIConstants.POLYSEG_HEADER polysegHead;
+
+      //Parameters setup
+      polysegHead = cmd.GetPolysegHeader(1);
+      Marshal.PtrToStructure(new IntPtr(position), polysegHead);
+      cmd.SetPolysegHeader(1, polysegHead);
+
+      return cmd.OutputToClient(0);
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,285 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ProDataIPC
+{
+    public partial class ProDataServerModel
+    {
+        public byte[] TM_GetShapeHeader(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(77, commands);
+            int id = ipcCommand.GetInt(0);
+            int station = ipcCommand.GetInt(1);
+            double slope = ipcCommand.GetDouble(2);
+            int point1 = ipcCommand.GetInt(3);
+            int numPoints = ipcCommand.GetInt(4);
+            int batter = ipcCommand.GetInt(5);
+            int leftExcess = ipcCommand.GetInt(6);
+            int rightExcess = ipcCommand.GetInt(7);
+            int actualSide = ipcCommand.GetInt(8);
+            int actualSideSys = ipcCommand.GetInt(9);
+            int leftWidth = ipcCommand.GetInt(10);
+            int rightWidth = ipcCommand.GetInt(11);
+            int leftWidthSys = ipcCommand.GetInt(12);
+            int rightWidthSys = ipcCommand.GetInt(13);
+            int pointList = ipcCommand.GetInt(14);
+            int plRowNo = ipcCommand.GetInt(15);
+            byte[] polyName = ipcCommand.GetByteArray(16);
+
+            int answer = EngineInterop.TM_GetShapeHeader(id, station, ref slope, ref point1, ref numPoints, ref batter, ref leftExcess, ref rightExcess, ref actualSide, ref actualSideSys, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref pointList, ref plRowNo, polyName);
+
+            ipcCommand.SetDouble(2, slope);
+            ipcCommand.SetInt(3, point1);
+            ipcCommand.SetInt(4, numPoints);
+            ipcCommand.SetInt(5, batter);
+            ipcCommand.SetInt(6, leftExcess);
+            ipcCommand.SetInt(7, rightExcess);
+            ipcCommand.SetInt(8, actualSide);
+            ipcCommand.SetInt(9, actualSideSys);
+            ipcCommand.SetInt(10, leftWidth);
+            ipcCommand.SetInt(11, rightWidth);
+            ipcCommand.SetInt(12, leftWidthSys);
+            ipcCommand.SetInt(13, rightWidthSys);
+            ipcCommand.SetInt(14, pointList);
+            ipcCommand.SetInt(15, plRowNo);
+            ipcCommand.SetByteArray(16, polyName);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_SetCurrPoly(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(78, commands);
+            int id = ipcCommand.GetInt(0);
+            int rowNoList = ipcCommand.GetInt(1);
+            int answer = EngineInterop.TM_SetCurrPoly(id, rowNoList);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_FindXsection(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(79, commands);
+            double station = ipcCommand.GetDouble(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int index = ipcCommand.GetInt(2);
+            double leftWidth = ipcCommand.GetDouble(3);
+            double rightWidth = ipcCommand.GetDouble(4);
+            int leftWidthSys = ipcCommand.GetInt(5);
+            int rightWidthSys = ipcCommand.GetInt(6);
+            int actualSide = ipcCommand.GetInt(7);
+
+            int answer = EngineInterop.TM_FindXsection(station, pointListRowNo, index, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref actualSide);
+
+            ipcCommand.SetDouble(3, leftWidth);
+            ipcCommand.SetDouble(4, rightWidth);
+            ipcCommand.SetInt(5, leftWidthSys);
+            ipcCommand.SetInt(6, rightWidthSys);
+            ipcCommand.SetInt(7, actualSide);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_GetXDesign(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(80, commands);
+            double station = ipcCommand.GetDouble(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int index = ipcCommand.GetInt(2);
+            int batter = ipcCommand.GetInt(3);
+            int numPoints = ipcCommand.GetInt(4);
+            double leftWidth = ipcCommand.GetDouble(5);
+            double rightWidth = ipcCommand.GetDouble(6);
+            double leftWidthSys = ipcCommand.GetDouble(7);
+            double rightWidthSys = ipcCommand.GetDouble(8);
+            int leftExcess = ipcCommand.GetInt(9);
+            int rightExcess = ipcCommand.GetInt(10);
+            int actualSide = ipcCommand.GetInt(11);
+            int actualSideSys = ipcCommand.GetInt(12);
+            int leftWidthCo = ipcCommand.GetInt(13);
+            int rightWidthCo = ipcCommand.GetInt(14);
+            int leftWidthSysCo = ipcCommand.GetInt(15);
+            int rightWidthSysCo = ipcCommand.GetInt(16);
+            int dwl = ipcCommand.GetInt(17);
+            int dwr = ipcCommand.GetInt(18);
+            int elr = ipcCommand.GetInt(19);
+            int err = ipcCommand.GetInt(20);
+            IntPtr dpts = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)) * 25);
+
+            int answer = EngineInterop.TM_GetXDesign(station, pointListRowNo, index, batter, numPoints, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref leftExcess, ref rightExcess, ref actualSide, ref actualSideSys, ref leftWidthCo, ref rightWidthCo, ref leftWidthSysCo, ref rightWidthSysCo, ref dwl, ref dwr, ref elr, ref err, dpts);
+            Marshal.FreeHGlobal(dpts);
+
+            ipcCommand.SetDouble(5, leftWidth);
+            ipcCommand.SetDouble(6, rightWidth);
+            ipcCommand.SetDouble(7, leftWidthSys);
+            ipcCommand.SetDouble(8, rightWidthSys);
+            ipcCommand.SetInt(9, leftExcess);
+            ipcCommand.SetInt(10, rightExcess);
+            ipcCommand.SetInt(11, actualSide);
+            ipcCommand.SetInt(12, actualSideSys);
+            ipcCommand.SetInt(13, leftWidthCo);
+            ipcCommand.SetInt(14, rightWidthCo);
+            ipcCommand.SetInt(15, leftWidthSysCo);
+            ipcCommand.SetInt(16, rightWidthSysCo);
+            ipcCommand.SetInt(17, dwl);
+            ipcCommand.SetInt(18, dwr);
+            ipcCommand.SetInt(19, elr);
+            ipcCommand.SetInt(20, err);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_DeleteXsection(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(81, commands);
+            double station = ipcCommand.GetDouble(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int index = ipcCommand.GetInt(2);
+            int option = ipcCommand.GetInt(3);
+            int answer = EngineInterop.TM_DeleteXsection(station, pointListRowNo, index, option);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_NumberXsections(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(82, commands);
+            int pointListRowNo = ipcCommand.GetInt(0);
+            int answer = EngineInterop.TM_NumberXsections(ref pointListRowNo);
+            ipcCommand.SetInt(0, pointListRowNo);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_OpenXsections(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(83, commands);
+            int index = ipcCommand.GetInt(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int xSectionLine = ipcCommand.GetInt(2);
+            int answer = EngineInterop.TM_OpenXsections(index, pointListRowNo, ref xSectionLine);
+            ipcCommand.SetInt(2, xSectionLine);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_CloseXsections(byte[] commands)
+        {
+            IPCCommand command = new IPCCommand(84, commands);
+            int answer = EngineInterop.TM_CloseXsections();
+            return command.OutputToClient(answer);
+        }
+
+        public byte[] TM_GetSitIndexXdesign(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(85, commands);
+            int station = ipcCommand.GetInt(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int index = ipcCommand.GetInt(2);
+            int leftWidth = ipcCommand.GetInt(3);
+            int rightWidth = ipcCommand.GetInt(4);
+            int leftExtra = ipcCommand.GetInt(5);
+            int rightExtra = ipcCommand.GetInt(6);
+            int actualSide = ipcCommand.GetInt(7);
+            int actualSideSys = ipcCommand.GetInt(8);
+
+            int answer = EngineInterop.TM_GetSitIndexXdesign(station, pointListRowNo, index, ref leftWidth, ref rightWidth, ref leftExtra, ref rightExtra, ref actualSide, ref actualSideSys);
+
+            ipcCommand.SetInt(3, leftWidth);
+            ipcCommand.SetInt(4, rightWidth);
+            ipcCommand.SetInt(5, leftExtra);
+            ipcCommand.SetInt(6, rightExtra);
+            ipcCommand.SetInt(7, actualSide);
+            ipcCommand.SetInt(8, actualSideSys);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_InitXsection(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(86, commands);
+            int index = ipcCommand.GetInt(0);
+            int answer = EngineInterop.TM_InitXsection(ref index);
+            ipcCommand.SetInt(0, index);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_SetCurrXsection(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(87, commands);
+            int index = ipcCommand.GetInt(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int option = ipcCommand.GetInt(2);
+            int answer = EngineInterop.TM_SetCurrXsection(index, pointListRowNo, option);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_FreeXsection(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(88, commands);
+            int index = ipcCommand.GetInt(0);
+            int answer = EngineInterop.TM_FreeXsection(index);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_LocateStationRoadway(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(89, commands);
+            double station = ipcCommand.GetDouble(0);
+            int pointListRowNo = ipcCommand.GetInt(1);
+            int index = ipcCommand.GetInt(2);
+            int numPoints = ipcCommand.GetInt(3);
+            double offset = ipcCommand.GetDouble(4);
+            int pIndex = ipcCommand.GetInt(5);
+
+            int answer = EngineInterop.TM_LocateStationRoadway(station, pointListRowNo, index, numPoints, ref offset, ref pIndex);
+
+            ipcCommand.SetDouble(4, offset);
+            ipcCommand.SetInt(5, pIndex);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_GetNumberRoad(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(90, commands);
+            int pointListRowNo = ipcCommand.GetInt(0);
+            int answer = EngineInterop.TM_GetNumberRoad(ref pointListRowNo);
+            ipcCommand.SetInt(0, pointListRowNo);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_GetRoad(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(91, commands);
+            int pointListRowNo = ipcCommand.GetInt(0);
+            byte[] designName = ipcCommand.GetByteArray(1);
+            byte[] type = ipcCommand.GetByteArray(2);
+            int startChainage = ipcCommand.GetInt(3);
+            int endChainage = ipcCommand.GetInt(4);
+            int numPoints = ipcCommand.GetInt(5);
+            int numXsections = ipcCommand.GetInt(6);
+            int flags = ipcCommand.GetInt(7);
+
+            int answer = EngineInterop.TM_GetRoad(pointListRowNo, designName, type, ref startChainage, ref endChainage, ref numPoints, ref numXsections, ref flags);
+
+            ipcCommand.SetByteArray(1, designName);
+            ipcCommand.SetByteArray(2, type);
+            ipcCommand.SetInt(3, startChainage);
+            ipcCommand.SetInt(4, endChainage);
+            ipcCommand.SetInt(5, numPoints);
+            ipcCommand.SetInt(6, numXsections);
+            ipcCommand.SetInt(7, flags);
+            return ipcCommand.OutputToClient(answer);
+        }
+
+        public byte[] TM_SaveRoad(byte[] commands)
+        {
+            IPCCommand ipcCommand = new IPCCommand(92, commands);
+            byte[] designName = ipcCommand.GetByteArray(0);
+            byte[] type = ipcCommand.GetByteArray(1);
+            int pointListRowNo = ipcCommand.GetInt(2);
+            int startChainage = ipcCommand.GetInt(3);
+            int endChainage = ipcCommand.GetInt(4);
+
+            int answer = EngineInterop.TM_SaveRoad(designName, type, pointListRowNo, ref startChainage, ref endChainage);
+
+            ipcCommand.SetByteArray(0, designName);
+            ipcCommand.SetByteArray(1, type);
+            ipcCommand.SetInt(3, startChainage);
+            ipcCommand.SetInt(4, endChainage);
+            return ipcCommand.OutputToClient(answer);
+        }
+    }
+}
