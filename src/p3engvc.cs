@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Data.ProData.P3EngVcAPIContants;
+using static Brimeto.SCS900.Data.ProData.P3EngVcAPIContants;
 
 internal static class EngineInterop
 {
@@ -171,7 +171,7 @@ internal static class EngineInterop
         for (i = 0; i < pArray.Length; i++)
         {
             Object pt = pArray[i];
-            IntPtr element = (IntPtr)((Int32)pArrayPtr + 8 * i);
+            IntPtr element = pArrayPtr + 8 * i;
             Marshal.StructureToPtr(pt, element, false);
         }
         res = TM_PlineAddCurveCp(FileNo, pos, numpts, pArrayPtr);
@@ -189,7 +189,7 @@ internal static class EngineInterop
         res = TM_PlineGetCurveCp(FileNo, pos, ref numpts, pArrayPtr);
         for (i = 0; i < pArray.Length; i++)
         {
-            IntPtr element = (IntPtr)((Int32)pArrayPtr + 8 * i);
+            IntPtr element = pArrayPtr + 8 * i;
             pArray[i] = (double)Marshal.PtrToStructure(element, typeof(double));
         }
         Marshal.FreeHGlobal(pArrayPtr);

@@ -277,7 +277,7 @@ namespace ProDataIPC {
 			pOLYSEG_SEGMENT = new Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT();
 			ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT)));
 			Marshal.StructureToPtr(pOLYSEG_SEGMENT, ptr, false);
-			PolySegNative.GetSegmentPolyseg(arg_0, arg_1, (int)ptr);
+			PolySegNative.GetSegmentPolyseg(arg_0, arg_1, ptr);
 			Marshal.PtrToStructure(ptr, pOLYSEG_SEGMENT);
 			Marshal.FreeHGlobal(ptr);
 			iPCCommand.SetPolysegSegment(2, pOLYSEG_SEGMENT);

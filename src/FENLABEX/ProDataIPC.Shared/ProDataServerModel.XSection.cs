@@ -1,4 +1,3 @@
-using ScsBaseUnmanaged;
 using SCS900DxfUnmanaged;
 using System;
 using System.Collections.Generic;
@@ -57,7 +56,7 @@ namespace ProDataIPC
         public byte[] Name;
     }
 
-    public struct PRO_XSECTION_POLYLINE_INTERNAL
+    public class PRO_XSECTION_POLYLINE_INTERNAL
     {
         public PRO_XSECTION_POLYLINE_INTERNAL(bool bValid)
         {

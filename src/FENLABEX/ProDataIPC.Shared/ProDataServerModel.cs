@@ -1,4 +1,3 @@
-using ScsBaseUnmanaged;
 using System;
 using System.Text;
 
@@ -22,7 +21,7 @@ namespace ProDataIPC
 
         public byte[] TE_SaveCutTieSlopes(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_SAVE_CUT_TIE_SLOPES, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_SaveCutTieSlopes, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -40,21 +39,21 @@ namespace ProDataIPC
 
         public byte[] TE_m_roadwayIndex(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_GET_M_ROADWAY_INDEX, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_m_roadwayIndex, commands);
             int nRtn = TemplateEditor.m_roadwayIndex;
             return cmd.OutputToClient(nRtn);
         }
 
         public byte[] TE_m_finishedGradeType(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_GET_M_FINISHED_GRADE_TYPE, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_m_finishedGradeType, commands);
             int nRtn = TemplateEditor.m_finishedGradeType;
             return cmd.OutputToClient(nRtn);
         }
 
         public byte[] TE_m_templateFileExt(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_M_TEMPLATE_FILE_EXT, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_m_templateFileExt, commands);
             string strRtn = TemplateEditor.m_templateFileExt.GetText();
             cmd.SetString(0, strRtn);
             return cmd.OutputToClient((int)RETURN_CODE.RC_OK);
@@ -62,7 +61,7 @@ namespace ProDataIPC
 
         public byte[] TE_ExportTemplate(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_EXPORT_TEMPLATE, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_ExportTemplate, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -79,7 +78,7 @@ namespace ProDataIPC
 
         public byte[] TE_ImportTemplate(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_IMPORT_TEMPLATE, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_ImportTemplate, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -95,7 +94,7 @@ namespace ProDataIPC
 
         public byte[] TE_UpdateName(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_UPDATE_NAME, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_UpdateName, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -110,7 +109,7 @@ namespace ProDataIPC
 
         public byte[] TE_TemplateName(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_TEMPLATE_NAME, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_TemplateName, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -124,7 +123,7 @@ namespace ProDataIPC
 
         public byte[] TE_GetNodeIndexOnSide(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_GET_NODE_INDEX_ON_SIDE, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_GetNodeIndexOnSide, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);
@@ -141,7 +140,7 @@ namespace ProDataIPC
 
         public byte[] TE_GetNodeCountForSide(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand((int)COMMAND_ID.CID_GET_NODE_COUNT_FOR_SIDE, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TE_GetNodeCountForSide, commands);
             if (templateEditor == null)
             {
                 return cmd.OutputToClient((int)RETURN_CODE.RC_FAILED);

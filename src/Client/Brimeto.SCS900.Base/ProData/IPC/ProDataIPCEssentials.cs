@@ -1,5 +1,4 @@
 using System;
-using Brimeto.SCS900.IO;
 namespace ProDataIPC
 {
     public class ProMemberType

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Brimeto.SCS900.Data.ProData;
-using Brimeto.SCS900.Data.ProData.GeoAPI;
+using static Brimeto.SCS900.Data.ProData.GeoAPI;
 using Brimeto.Notelib;
 
 internal static class PolySegNative
@@ -9,7 +9,7 @@ internal static class PolySegNative
     [DllImport("PolySeg.dll", EntryPoint = "PSEG_AzimuthRateOfPolyseg")]
     public static extern int AzimuthRateOfPolyseg(int p0, int p1, int p2, ref double p3, ref double p4, ref double p5);
     [DllImport("PolySeg.dll", EntryPoint = "PSEG_GetSegmentPolyseg")]
-    public static extern int GetSegmentPolyseg(int p0, int p1, int p2);
+    public static extern int GetSegmentPolyseg(int p0, int p1, IntPtr p2);
     [DllImport("PolySeg.dll", EntryPoint = "PSEG_InsertNodePolyseg")]
     public static extern int InsertNodePolyseg(int p0, int p1, int p2, ref DPT3D p3, ref int p4);
     [DllImport("PolySeg.dll", EntryPoint = "PSEG_InsertPointPolyseg")]

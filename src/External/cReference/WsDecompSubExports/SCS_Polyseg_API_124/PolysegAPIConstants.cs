@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Brimeto.SCS900.Data.ProData.GeoAPI;
+using static Brimeto.SCS900.Data.ProData.GeoAPI;
 
 namespace Brimeto.SCS900.Data.ProData
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Brimeto.SCS900.SCSx.IPC;
 
 namespace ProDataIPC
 {

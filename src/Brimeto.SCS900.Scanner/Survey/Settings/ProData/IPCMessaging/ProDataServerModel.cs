@@ -33,7 +33,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_GetRecInfo(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMGetRecInfoMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_GetRecInfo, commands);
 
             PRO_Index index;
             PRO_RecNum recNo;
@@ -77,7 +77,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_ValidRec(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMValidRecMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_ValidRec, commands);
 
             PRO_RecNum recNo;
             PRO_NumRecords numRecs;
@@ -95,7 +95,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PutRecName(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPutRecNameMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PutRecName, commands);
 
             PRO_RecNum recNo;
             PRO_NumRecords numRecs;
@@ -117,7 +117,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_DeleteRecs(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMDeleteRecsMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_DeleteRecs, commands);
 
             PRO_NumRecords numRecs;
 
@@ -133,7 +133,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineAddCurveCp(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineAddCurveCpMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineAddCurveCp, commands);
 
             PRO_Index index;
             PRO_Index plineIndex;
@@ -157,7 +157,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineGetCurveCp(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineGetCurveCpMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineGetCurveCp, commands);
 
             PRO_Index index;
             PRO_Index plineIndex;
@@ -182,7 +182,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineGetCp(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineGetCpMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineGetCp, commands);
 
             PRO_Index index;
             PRO_Index plineIndex;
@@ -207,7 +207,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineAddCp(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineAddCpMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineAddCp, commands);
 
             PRO_Northing northing;
             PRO_Easting easting;
@@ -229,7 +229,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineMoveCp(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineMoveCpMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineMoveCp, commands);
 
             PRO_Northing northing;
             PRO_Easting easting;
@@ -251,7 +251,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineCpCount(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineCpCountMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineCpCount, commands);
 
             PRO_Index plineIndex;
             PRO_NumPoints numPoints;
@@ -271,7 +271,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineGetHeader(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineGetHeaderMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineGetHeader, commands);
 
             PRO_Index index;
             int code;
@@ -297,7 +297,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_PlineSetHeader(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMPlineSetHeaderMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_PlineSetHeader, commands);
 
             PRO_Index index;
             PRO_Index code;
@@ -319,7 +319,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_NewPlineRec(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMNewPlineRecMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_NewPlineRec, commands);
 
             PRO_Index index;
             int code;
@@ -355,7 +355,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_CreateXlineAtStation(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMCreateXlineAtStationMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_CreateXlineAtStation, commands);
 
             double startStation;
             double startOffset;
@@ -385,7 +385,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_CreateXlinesAtHalPts(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMCreateXlinesAtHalPtsMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_CreateXlinesAtHalPts, commands);
 
             double startStation;
             double startOffset;
@@ -413,7 +413,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_GetXSettings(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMGetXSettingsMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_GetXSettings, commands);
 
             double code;
             PRO_Distance station;
@@ -446,7 +446,7 @@ namespace ProDataIPC
         /// </summary>
         public byte[] TM_GetDtmInfo(byte[] commands)
         {
-            var pfp = new IPCCommand((int)DataIPCMessagesTypes.TMGetDtmInfoMessage, commands);
+            var pfp = new IPCCommand((int)ProCommands.TM_GetDtmInfo, commands);
 
             PRO_NumRecords numRecs;
             PRO_NumPoints numObservedPts;
