@@ -16,9 +16,9 @@ namespace ProDataIPC
 			bool serving = true;
 			ProDataServerModel model = new ProDataServerModel();
 			model.OnExit = () => serving = false;
-			while (serving)
+			using (NamedPipeServerStream pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut))
 			{
-				using (NamedPipeServerStream pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut))
+				while (serving)
 				{
 					pipe.WaitForConnection();
 					try
@@ -31,6 +31,7 @@ namespace ProDataIPC
 					{
 						// the client went away mid-frame: serve the next one
 					}
+					pipe.Disconnect();
 				}
 			}
 		}

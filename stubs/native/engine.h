@@ -70,6 +70,9 @@ struct Model {
 };
 extern Model model;
 void model_clear(Model &m);  // frees its polysegs and leaves it empty of items (one layer "0")
+// A name as the engine takes it: NUL-terminated, at most 16 characters (empty for a null pointer).
+std::string name_of(const char *p);
+int hal_named(const std::string &name);  // the HAL of that name, or -1
 // Copies at most size - 1 bytes of s and a NUL into buf (nothing when buf is null or size < 1).
 void put_name(char *buf, const std::string &s, int size = 17);
 // roads.cpp: ends the open cross sections; TM_CloseProject calls it.

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using System.Text;
 using Brimeto.SCS900.Data.ProData;
@@ -53,6 +55,16 @@ namespace ProDataServer.Tests
 				value is PolysegAPIConstants.POLYSEG_SEGMENT ? ProMemberTypes.PolysegSegment :
 				throw new ArgumentException("no member kind for " + type);
 			return new ProMemberType(kind, type, value);
+		}
+
+		/// <summary>
+		/// A reply member that IPCCommand has no getter for (the handlers only set it): PRO_SEGMENT[],
+		/// PRO_XSECTION_POLYLINE[], PRO_XSECTION_SEGMENT[], POLYSEG_SEGMENT.
+		/// </summary>
+		public static T Member<T>(IPCCommand reply, int i)
+		{
+			var members = (List<ProMemberType>)typeof(IPCCommand).GetField("members", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reply);
+			return (T)members[i].member;
 		}
 
 		/// <summary>A name as the engine takes it: ASCII, NUL-padded to 17 bytes.</summary>
