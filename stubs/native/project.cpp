@@ -325,6 +325,7 @@ EXPORT int TM_ReadProject(const char *p0, int *p1)
 	}
 	model_clear(model);
 	model = std::move(fresh);
+	roads_reset();
 	*p1 = items;
 	return 0;
 }
