@@ -46,7 +46,12 @@ POLYSEG_NODE *ps_insert(POLYSEG_HEADER *h, POLYSEG_NODE *after, DPT3D pt, int se
 POLYSEG_HEADER *ps_copy(POLYSEG_HEADER *h);
 void ps_restation(POLYSEG_HEADER *h, double start);     // first node at start, the rest by plan length
 inline POLYSEG_NODE *ps_first(POLYSEG_HEADER *h) { return h->first ? node_at(h->first) : nullptr; }
+inline POLYSEG_NODE *ps_last(POLYSEG_HEADER *h) { return h->last ? node_at(h->last) : nullptr; }
 inline POLYSEG_NODE *ps_next(POLYSEG_NODE *n) { return n->next ? node_at(n->next) : nullptr; }
+// The segment a -> b (b null on a one-node polyseg) holding station s, its index and the fraction t;
+// false when s is outside the polyseg's stations.
+bool ps_locate(POLYSEG_HEADER *h, double s, int &seg, POLYSEG_NODE *&a, POLYSEG_NODE *&b, double &t);
+DPT3D ps_lerp(const POLYSEG_NODE *a, const POLYSEG_NODE *b, double t);  // the point at fraction t of a -> b
 inline int seg_type(const POLYSEG_NODE *n) { return n->status & 15; }
 inline int seg_lr(const POLYSEG_NODE *n) { return (n->status >> 4) & 3; }
 inline bool seg_visible(const POLYSEG_NODE *n) { return (n->status >> 6) & 1; }

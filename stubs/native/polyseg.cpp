@@ -3,8 +3,6 @@
 #include <cmath>
 #include <cstring>
 
-static POLYSEG_NODE *last_node(POLYSEG_HEADER *h) { return h->last ? node_at(h->last) : nullptr; }
-
 // Plan direction from a to b as a unit vector; false when they share a plan position.
 static bool unit_dir(const POLYSEG_NODE *a, const POLYSEG_NODE *b, double &ux, double &uy)
 {
@@ -19,26 +17,6 @@ static double azimuth(const DPT3D &a, const DPT3D &b)
 {
 	double az = atan2(b.x - a.x, b.y - a.y);
 	return az < 0 ? az + 2 * M_PI : az;
-}
-
-// The segment a -> b (b null on a one-node polyseg) holding station s, its index and the fraction t.
-static bool locate(POLYSEG_HEADER *h, double s, int &seg, POLYSEG_NODE *&a, POLYSEG_NODE *&b, double &t)
-{
-	a = ps_first(h);
-	if (!a || s < a->station || s > last_node(h)->station) return false;
-	seg = 0;
-	b = ps_next(a);
-	t = 0;
-	while (b && s > b->station && b->next) { a = b; b = ps_next(b); seg++; }
-	if (b && b->station > a->station) t = (s - a->station) / (b->station - a->station);
-	return true;
-}
-
-static DPT3D lerp(const POLYSEG_NODE *a, const POLYSEG_NODE *b, double t)
-{
-	if (!b) return a->point;
-	return {a->point.x + t * (b->point.x - a->point.x), a->point.y + t * (b->point.y - a->point.y),
-		a->point.z + t * (b->point.z - a->point.z)};
 }
 
 static Hal *hal_at(int i) { return i >= 0 && i < (int)model.hals.size() ? &model.hals[i] : nullptr; }
@@ -136,7 +114,7 @@ EXPORT int TM_GetHeaderPolyseg(int p0, double *p1, double *p2, double *p3, doubl
 	}
 	if (h->first) {
 		*p1 = ps_first(h)->station;
-		*p2 = last_node(h)->station;
+		*p2 = ps_last(h)->station;
 		*p3 = *p2 - *p1;
 		*p4 = *p5 = ps_first(h)->point.z;
 		for (POLYSEG_NODE *n = ps_first(h); n; n = ps_next(n)) {
@@ -168,7 +146,7 @@ EXPORT int TM_ComputePolysegRec(int p0, int p1, double p2, double *p3, double *p
 	if (!h) return ERR_INVALID;
 	if (h->first) {
 		*p3 = ps_first(h)->station;
-		*p4 = last_node(h)->station;
+		*p4 = ps_last(h)->station;
 	}
 	*p5 = handle_of(ps_copy(h));
 	return 0;
@@ -179,7 +157,7 @@ EXPORT int TM_StationPolyseg(double p0, int p1, double *p2)
 	POLYSEG_HEADER *h = ps_get(p1);
 	if (!h) return ERR_INVALID;
 	ps_restation(h, p0);
-	if (h->last) *p2 = last_node(h)->station;
+	if (h->last) *p2 = ps_last(h)->station;
 	return 0;
 }
 
@@ -233,9 +211,9 @@ EXPORT int TM_LocateStationOnPolyseg(int p0, double p1, int *p2, DPT3D *p3, doub
 	int seg;
 	POLYSEG_NODE *a, *b;
 	double t, ux, uy;
-	if (!locate(h, p1, seg, a, b, t)) return ERR_STA_OFF_HAL;
+	if (!ps_locate(h, p1, seg, a, b, t)) return ERR_STA_OFF_HAL;
 	*p2 = seg;
-	*p3 = lerp(a, b, t);
+	*p3 = ps_lerp(a, b, t);
 	*p4 = p1;
 	if (b && unit_dir(a, b, ux, uy)) {
 		*p5 = ux;
@@ -251,9 +229,9 @@ EXPORT int TM_ComputeGradeVal(int p0, double p1, int *p2, double *p3, double *p4
 	int seg;
 	POLYSEG_NODE *a, *b;
 	double t;
-	*p2 = locate(h, p1, seg, a, b, t);
+	*p2 = ps_locate(h, p1, seg, a, b, t);
 	if (!*p2) return 0;
-	*p3 = lerp(a, b, t).z;
+	*p3 = ps_lerp(a, b, t).z;
 	if (b && b->station > a->station) *p4 = (b->point.z - a->point.z) / (b->station - a->station);
 	return 0;
 }
@@ -314,7 +292,7 @@ EXPORT int TM_StationToLengthHal(double p0, int p1, int p2, double *p3)
 	Hal *hal = hal_at(p2);
 	if (!hal) return ERR_INVALID;
 	double len = p0 - hal->start;
-	if (!hal->ps->last || len < 0 || len > last_node(hal->ps)->station) return ERR_STA_OFF_HAL;
+	if (!hal->ps->last || len < 0 || len > ps_last(hal->ps)->station) return ERR_STA_OFF_HAL;
 	*p3 = len;
 	return 0;
 }
@@ -326,7 +304,7 @@ EXPORT int TM_LengthToStationHal(double p0, int p1, double *p2, int *p3)
 	int seg;
 	POLYSEG_NODE *a, *b;
 	double t;
-	if (!locate(hal->ps, p0, seg, a, b, t)) return ERR_STA_OFF_HAL;
+	if (!ps_locate(hal->ps, p0, seg, a, b, t)) return ERR_STA_OFF_HAL;
 	*p2 = hal->start + p0;
 	*p3 = seg;
 	return 0;
@@ -428,7 +406,7 @@ EXPORT void *PSEG_InsertPointPolyseg(int p0, int p1, DPT3D *p2, int p3, int p4, 
 	POLYSEG_HEADER *h = ps_get(p0);
 	if (!h) { *p9 = ERR_INVALID; return nullptr; }
 	*p9 = 0;
-	return ps_insert(h, last_node(h), *p2, p3, p4, p1 != 0, p5, p7, p8);
+	return ps_insert(h, ps_last(h), *p2, p3, p4, p1 != 0, p5, p7, p8);
 }
 
 EXPORT void *PSEG_InsertArcPolyseg(int p0, int p1, int p2, DPT3D *p3, DPT3D *p4, int p5, int p6, int p7,
@@ -436,11 +414,11 @@ EXPORT void *PSEG_InsertArcPolyseg(int p0, int p1, int p2, DPT3D *p3, DPT3D *p4,
 {
 	POLYSEG_HEADER *h = ps_get(p0);
 	if (!h) { *p12 = ERR_INVALID; return nullptr; }
-	POLYSEG_NODE *last = last_node(h);
+	POLYSEG_NODE *last = ps_last(h);
 	if (!last || memcmp(&last->point, p3, sizeof(DPT3D)))
 		ps_insert(h, last, *p3, SEGMENT_LINE, 0, p1 != 0, p6, p8, p11);
 	*p12 = 0;
-	return ps_insert(h, last_node(h), *p4, SEGMENT_ARC, p5, p1 != 0, p6, p10, p11);
+	return ps_insert(h, ps_last(h), *p4, SEGMENT_ARC, p5, p1 != 0, p6, p10, p11);
 }
 
 EXPORT int PSEG_InsertNodePolyseg(int p0, int p1, int p2, DPT3D *p3, int *p4)

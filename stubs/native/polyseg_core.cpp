@@ -100,7 +100,7 @@ POLYSEG_HEADER *ps_copy(POLYSEG_HEADER *h)
 	POLYSEG_HEADER *c = ps_new();
 	int16_t chord = h->chord_def;
 	for (POLYSEG_NODE *n = ps_first(h); n; n = ps_next(n))
-		ps_insert(c, c->last ? node_at(c->last) : nullptr, n->point, seg_type(n), seg_lr(n),
+		ps_insert(c, ps_last(c), n->point, seg_type(n), seg_lr(n),
 			seg_visible(n), n->index, n->ptnum, n->description)->status = n->status;
 	c->chord_def = chord;
 	if (h->first) ps_restation(c, ps_first(h)->station);
@@ -119,6 +119,25 @@ void ps_restation(POLYSEG_HEADER *h, double start)
 		if (!prev) m = {n->point.x, n->point.y, n->point.x, n->point.y};
 		m = {fmin(m.x1, n->point.x), fmin(m.y1, n->point.y), fmax(m.x2, n->point.x), fmax(m.y2, n->point.y)};
 	}
+}
+
+bool ps_locate(POLYSEG_HEADER *h, double s, int &seg, POLYSEG_NODE *&a, POLYSEG_NODE *&b, double &t)
+{
+	a = ps_first(h);
+	if (!a || s < a->station || s > ps_last(h)->station) return false;
+	seg = 0;
+	b = ps_next(a);
+	t = 0;
+	while (b && s > b->station && b->next) { a = b; b = ps_next(b); seg++; }
+	if (b && b->station > a->station) t = (s - a->station) / (b->station - a->station);
+	return true;
+}
+
+DPT3D ps_lerp(const POLYSEG_NODE *a, const POLYSEG_NODE *b, double t)
+{
+	if (!b) return a->point;
+	return {a->point.x + t * (b->point.x - a->point.x), a->point.y + t * (b->point.y - a->point.y),
+		a->point.z + t * (b->point.z - a->point.z)};
 }
 
 void model_clear(Model &m)

@@ -24,7 +24,6 @@ struct State {
 };
 static State state;
 
-
 static int find_layer(const std::vector<std::string> &layers, const std::string &name)
 {
 	for (size_t i = 0; i < layers.size(); i++)
@@ -76,16 +75,16 @@ template <class T> static int find_named(const std::vector<T> &items, const std:
 	return -1;
 }
 
-// Reads one line's fields into m (rest: the line after the second field); false when the line is bad.
 // A polyseg of visible line nodes through the points, stationed from 0.
 static POLYSEG_HEADER *polyseg_through(const std::vector<DPT3D> &pts)
 {
 	POLYSEG_HEADER *ps = ps_new();
 	for (const DPT3D &p : pts)
-		ps_insert(ps, ps->last ? node_at(ps->last) : nullptr, p, SEGMENT_LINE, 0, true, 0, 0, nullptr);
+		ps_insert(ps, ps_last(ps), p, SEGMENT_LINE, 0, true, 0, 0, nullptr);
 	return ps;
 }
 
+// Reads one line's fields into m (rest: the line after the second field); false when the line is bad.
 static bool read_line(Model &m, const std::vector<std::string> &f, const std::string &rest)
 {
 	const std::string &k = f[0];

@@ -89,19 +89,14 @@ static bool hal_at(const Road &r, double sta, double &x, double &y)
 {
 	if (r.hal < 0 || r.hal >= (int)model.hals.size() || !model.hals[r.hal].ps) return false;
 	const Hal &h = model.hals[r.hal];
-	POLYSEG_NODE *n = ps_first(h.ps);
-	double len = sta - h.start, s0 = n ? n->station : 0;
-	if (len < 0) return false;
-	for (POLYSEG_NODE *m = n; m; n = m, m = ps_next(m)) {
-		double a = n->station - s0, b = m->station - s0;
-		if (len <= b) {
-			double f = b > a ? (len - a) / (b - a) : 0;
-			x = n->point.x + f * (m->point.x - n->point.x);
-			y = n->point.y + f * (m->point.y - n->point.y);
-			return true;
-		}
-	}
-	return false;
+	POLYSEG_NODE *first = ps_first(h.ps), *a, *b;
+	int seg;
+	double t, len = sta - h.start;
+	if (!first || !ps_locate(h.ps, first->station + len, seg, a, b, t)) return false;
+	DPT3D p = ps_lerp(a, b, t);
+	x = p.x;
+	y = p.y;
+	return true;
 }
 
 // The VAL's elevation at sta: linear between its nodes (x = station, z = elevation), held past its ends.
