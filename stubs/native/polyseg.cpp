@@ -1,4 +1,4 @@
-// Stand-in for the polyseg, alignment entries of p3engvc.dll and for PolySeg.dll (see standin.md).
+// Stand-in for the polyseg, alignment entries of p3engvc.dll and for PolySeg.dll.
 #include "engine.h"
 #include <cmath>
 #include <cstring>
@@ -145,8 +145,12 @@ EXPORT int TM_ComputePolysegRec(int p0, int p1, double p2, double *p3, double *p
 	POLYSEG_HEADER *h = ps_get(p0);
 	if (!h) return ERR_INVALID;
 	if (h->first) {
-		*p3 = ps_first(h)->station;
-		*p4 = ps_last(h)->station;
+		// An alignment's polyseg answers in the alignment's stations.
+		double start = 0;
+		for (Hal &hal : model.hals)
+			if (hal.ps == h) start = hal.start;
+		*p3 = start + ps_first(h)->station;
+		*p4 = start + ps_last(h)->station;
 	}
 	*p5 = handle_of(ps_copy(h));
 	return 0;

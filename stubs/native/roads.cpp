@@ -1,4 +1,4 @@
-// Stand-in for p3engvc.dll's roads, templates and cross sections (not the real engine; see standin.md).
+// Stand-in for p3engvc.dll's roads, templates and cross sections (not the real engine).
 #include "engine.h"
 #include <cstring>
 
@@ -384,7 +384,8 @@ EXPORT int TM_FindXsection(double station, int, int mode, double *found1, double
 		}
 	*found = bestRw >= 0;
 	if (bestRw < 0) return ERR_ROADS_NOXLINES;
-	*found1 = *found2 = best;
+	*found1 = best;
+	*found2 = best - model.hals[model.roads[model.roadways[bestRw].road].hal].start;
 	*roadway = bestRw;
 	*tpl = bestT;
 	return 0;
