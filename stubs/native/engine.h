@@ -77,8 +77,18 @@ extern Model model;
 void model_clear(Model &m);  // frees its polysegs and leaves it empty of items (one layer "0")
 // A name as the engine takes it: NUL-terminated, at most 16 characters (empty for a null pointer).
 std::string name_of(const char *p);
-int hal_named(const std::string &name);  // the HAL of that name, or -1
+// The first item of that name, or -1.
+template <class T> int index_named(const std::vector<T> &items, const std::string &name)
+{
+	for (int i = 0; i < (int)items.size(); i++)
+		if (items[i].name == name) return i;
+	return -1;
+}
+inline int hal_named(const std::string &name) { return index_named(model.hals, name); }
+inline int val_named(const std::string &name) { return index_named(model.vals, name); }
 // Copies at most size - 1 bytes of s and a NUL into buf (nothing when buf is null or size < 1).
 void put_name(char *buf, const std::string &s, int size = 17);
+// project.cpp: a new polyline record through the points; its index.
+int new_record(int layer, int code, const std::vector<double> &xs, const std::vector<double> &ys);
 // roads.cpp: ends the open cross sections; TM_CloseProject calls it.
 void roads_reset();

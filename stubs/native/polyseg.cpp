@@ -22,12 +22,6 @@ static double azimuth(const DPT3D &a, const DPT3D &b)
 static Hal *hal_at(int i) { return i >= 0 && i < (int)model.hals.size() ? &model.hals[i] : nullptr; }
 static Val *val_at(int i) { return i >= 0 && i < (int)model.vals.size() ? &model.vals[i] : nullptr; }
 
-static int val_named(const std::string &name)
-{
-	for (size_t i = 0; i < model.vals.size(); i++) if (model.vals[i].name == name) return (int)i;
-	return -1;
-}
-
 // ---- Polysegs ----
 
 EXPORT int TM_NewPolyseg(int *p0)
@@ -197,14 +191,12 @@ EXPORT int TM_PolysegToRec(int p0, int p1, int p2, int p3, int p4, int p5, int p
 {
 	POLYSEG_HEADER *h = ps_get(p0);
 	if (!h || !h->first || p4 < 0 || p4 >= (int)model.layers.size()) return ERR_INVALID;
-	Record r;
-	r.layer = p4;
+	std::vector<double> xs, ys;
 	for (POLYSEG_NODE *n = ps_first(h); n; n = ps_next(n)) {
-		r.xs.push_back(n->point.x);
-		r.ys.push_back(n->point.y);
+		xs.push_back(n->point.x);
+		ys.push_back(n->point.y);
 	}
-	model.records.push_back(r);
-	*p11 = (int)model.records.size() - 1;
+	*p11 = new_record(p4, 0, xs, ys);
 	return 0;
 }
 

@@ -152,13 +152,6 @@ std::string name_of(const char *p)
 	return p ? std::string(p, strnlen(p, 16)) : std::string();
 }
 
-int hal_named(const std::string &name)
-{
-	for (int i = 0; i < (int)model.hals.size(); i++)
-		if (model.hals[i].name == name) return i;
-	return -1;
-}
-
 void put_name(char *buf, const std::string &s, int size)
 {
 	if (!buf || size < 1) return;

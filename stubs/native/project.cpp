@@ -574,7 +574,7 @@ EXPORT int TM_TmlGetString(int p0, int p1, signed char *p2)
 
 // ---- Polyline records ----
 
-static int new_record(int layer, int code, const std::vector<double> &xs, const std::vector<double> &ys)
+int new_record(int layer, int code, const std::vector<double> &xs, const std::vector<double> &ys)
 {
 	Record r;
 	r.layer = layer;

@@ -172,7 +172,8 @@ EXPORT int TM_SaveRoadway(int road, int, int layer, int site, char *name, int *r
 	return 0;
 }
 
-EXPORT int TM_GetRoadway(int road, int i, int *roadway, int *templates, int *layer, int *site, int *, char *name)
+// Road road's i-th roadway, as TM_GetRoadway and TM_GetSurface give it.
+static int get_roadway(int road, int i, int *roadway, int *templates, int *layer, int *site, char *name)
 {
 	int rw = roadway_of_road(road, i);
 	if (rw < 0) return ERR_INVALID;
@@ -183,6 +184,11 @@ EXPORT int TM_GetRoadway(int road, int i, int *roadway, int *templates, int *lay
 	*site = w.site;
 	put_name(name, w.name);
 	return 0;
+}
+
+EXPORT int TM_GetRoadway(int road, int i, int *roadway, int *templates, int *layer, int *site, int *, char *name)
+{
+	return get_roadway(road, i, roadway, templates, layer, site, name);
 }
 
 EXPORT int TM_GetNumberSurfaces(int road, int *count)
@@ -194,15 +200,7 @@ EXPORT int TM_GetNumberSurfaces(int road, int *count)
 
 EXPORT int TM_GetSurface(int road, int i, int *roadway, int *templates, int *, int *layer, int *site, char *name)
 {
-	int rw = roadway_of_road(road, i);
-	if (rw < 0) return ERR_INVALID;
-	Roadway &w = model.roadways[rw];
-	*roadway = rw;
-	*templates = (int)w.templates.size();
-	*layer = w.layer;
-	*site = w.site;
-	put_name(name, w.name);
-	return 0;
+	return get_roadway(road, i, roadway, templates, layer, site, name);
 }
 
 // Templates and shapes
