@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Linq;
 using System.Text;
@@ -32,6 +33,15 @@ namespace ProDataServer.Tests
 		public static (int Code, IPCCommand Reply) Call(ProDataServerModel model, ProCommands command, params object[] members)
 		{
 			return Read(command, model.InvokeCommand(Request(command, members)));
+		}
+
+		/// <summary>Reads a project file holding the text, as a client does.</summary>
+		public static void ReadProject(ProDataServerModel model, string text)
+		{
+			string path = Path.GetTempFileName();
+			File.WriteAllText(path, text);
+			Assert.Equal(0, Call(model, ProCommands.TM_ReadProject, Encoding.ASCII.GetBytes(path + "\0"), 0).Code);
+			File.Delete(path);
 		}
 
 		public static ProMemberType Member(object value)
