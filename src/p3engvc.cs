@@ -93,7 +93,7 @@ internal static class EngineInterop
     public static extern Int32 TM_TmlGet4Dbl(Int32 fldno, ref double x, ref double y, ref double z, ref double sf);
 
     [DllImport("p3engvc.dll")]
-    public static extern Int32 TM_TmlGetString(Int32 fldno, Int32 length, ref sbyte c);
+    public static extern Int32 TM_TmlGetString(Int32 fldno, Int32 length, byte[] c);
 
     [DllImport("p3engvc.dll")]
     public static extern Int32 TM_TmlGetXYZ(Int32 fldno, ref double x, ref double y, ref double z);

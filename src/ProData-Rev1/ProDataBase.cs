@@ -49,7 +49,8 @@ namespace ProDataIPC
                 if (member.member_type == typeof(byte[]))
                 {
                     count += Marshal.SizeOf(typeof(Int32));
-                    count += (member.member as byte[]).Length;
+                    if (member.member != null)
+                        count += (member.member as byte[]).Length;
                 }
                 else if (member.member_type.IsArray)
                 {
@@ -100,11 +101,11 @@ namespace ProDataIPC
 
                 if (member.member_type == typeof(byte[]))
                 {
-                    byte[] byteArr = member.member as byte[];
+                    byte[] byteArr = member.member as byte[] ?? new byte[0];
                     Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, byteArr.Length);
                     offset += Marshal.SizeOf(typeof(Int32));
-                    Marshal.Copy( member.member as byte[], 0, (IntPtr)handle.AddrOfPinnedObject() + offset, (member.member as byte[]).Length);
-                    offset += (member.member as byte[]).Length;
+                    Marshal.Copy( byteArr, 0, (IntPtr)handle.AddrOfPinnedObject() + offset, byteArr.Length);
+                    offset += byteArr.Length;
                 }
                 else if (member.member_type.IsArray)
                 {

@@ -307,9 +307,9 @@ namespace ProDataIPC {
 			lastUsed.y = arg_4;
 			lastUsed.z = arg_5;
 			_ = PolySegNative.InsertNodePolyseg(arg_0, arg_1, arg_2, ref lastUsed, ref arg_6);
-			iPCCommand.SetDouble(3, arg_3);
-			iPCCommand.SetDouble(4, arg_4);
-			iPCCommand.SetDouble(5, arg_5);
+			iPCCommand.SetDouble(3, lastUsed.x);
+			iPCCommand.SetDouble(4, lastUsed.y);
+			iPCCommand.SetDouble(5, lastUsed.z);
 			iPCCommand.SetInt(6, arg_6);
 			return iPCCommand.OutputToClient(_);
 		}

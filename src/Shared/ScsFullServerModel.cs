@@ -1,3 +1,4 @@
+using System;
 using System.IO.Pipes;
 
 
@@ -179,13 +180,13 @@ namespace ProDataIPC
 			IPCCommand ipcCommand = new IPCCommand(20, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
-			sbyte Command_Input_3 = 0;
+			byte[] Command_Input_3 = null;
 			int Command_Output_1 = 0;
 			Command_Input_1 = ipcCommand.GetInt(0);
 			Command_Input_2 = ipcCommand.GetInt(1);
-			Command_Input_3 = ipcCommand.GetSbyte(2);
-			Command_Output_1 = EngineInterop.TM_TmlGetString(Command_Input_1, Command_Input_2, ref Command_Input_3);
-			ipcCommand.SetSbyte(2, Command_Input_3);
+			Command_Input_3 = new byte[Math.Max(Command_Input_2, 0)];
+			Command_Output_1 = EngineInterop.TM_TmlGetString(Command_Input_1, Command_Input_2, Command_Input_3);
+			ipcCommand.SetByteArray(2, Command_Input_3);
 			return ipcCommand.OutputToClient(Command_Output_1);
 		}
 

@@ -76,6 +76,8 @@ namespace ProDataServer.Tests
 			Assert.Equal(7, r.GetPolysegNode(13).next);
 			Assert.Equal(3, r.GetPolysegHeader(14).n);
 			Assert.Equal(bytes, r.OutputToClient((int)ProCommands.Initialize));
+			var none = new[] { new ProMemberType(ProMemberTypes.ByteArray, typeof(byte[]), null) };
+			Assert.Equal(Wire.Request(ProCommands.Initialize, new byte[0]), ProDataBase.OutputToBytes((int)ProCommands.Initialize, none));
 		}
 
 		[Fact]

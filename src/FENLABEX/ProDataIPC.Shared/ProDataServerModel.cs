@@ -163,14 +163,14 @@ namespace ProDataIPC
         {
             public static UInt64 PackKey(int loword, int b1, int b2)
             {
-                return (UInt64)((UInt16)(65535 & (UInt16)b1) << 18 |
-                    (Byte)(0x03 & (byte)b2) << 16 |
+                return (UInt64)(UInt16)(65535 & (UInt16)b1) << 18 |
+                    (UInt32)((Byte)(0x03 & (byte)b2) << 16 |
                     (UInt16)(0xffff & (UInt16)loword));
             }
             public static UInt64 PackKeyWide(int loword, int b1, int b2, int b3)
             {
-                return (UInt64)((UInt16)(65535 & (UInt16)b1) << 20 |
-                    (Byte)(0x03 & (byte)b2) << 18 |
+                return (UInt64)(UInt16)(65535 & (UInt16)b1) << 20 |
+                    (UInt32)((Byte)(0x03 & (byte)b2) << 18 |
                     (byte)(0x03 & (byte)b3) << 16 |
                     (UInt16)(0xffff & (UInt16)loword));
             }

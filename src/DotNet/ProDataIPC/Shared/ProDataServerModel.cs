@@ -56,9 +56,9 @@ namespace ProDataIPC
             LocalPt.y = InstrumentHeight;
             LocalPt.z = Station;
             NumPointsInserted = (int)PolySegNative.FormSegmentPolyseg(RefId, SegmentID, StartIndex, NumPoints, Interval, ref LocalPt, ref Elevation2, ref Elevation3, ref LastStation, ref CreationDate);
-            pcsCmdObj.SetDouble(5, Elevation);
-            pcsCmdObj.SetDouble(6, InstrumentHeight);
-            pcsCmdObj.SetDouble(7, Station);
+            pcsCmdObj.SetDouble(5, LocalPt.x);
+            pcsCmdObj.SetDouble(6, LocalPt.y);
+            pcsCmdObj.SetDouble(7, LocalPt.z);
             pcsCmdObj.SetDouble(8, Elevation2);
             pcsCmdObj.SetDouble(9, Elevation3);
             pcsCmdObj.SetDouble(10, LastStation);
