@@ -10,7 +10,7 @@ namespace ProDataIPC
     {
         public byte[] PSEG_InsertPointPolyseg(byte[] commands)
         {
-            IPCCommand pcsCmdObj = new IPCCommand(104, commands);
+            IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.PSEG_InsertPointPolyseg, commands);
             int RefID = pcsCmdObj.GetInt(0);
             int SegmentID = pcsCmdObj.GetInt(1);
             double Station = pcsCmdObj.GetDouble(2);
@@ -37,7 +37,7 @@ namespace ProDataIPC
         }
         public byte[] PSEG_FormSegmentPolyseg(byte[] commands)
         {
-            IPCCommand pcsCmdObj = new IPCCommand(105, commands);
+            IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.PSEG_FormSegmentPolyseg, commands);
             int RefId = pcsCmdObj.GetInt(0);
             int SegmentID = pcsCmdObj.GetInt(1);
             int StartIndex = pcsCmdObj.GetInt(2);
@@ -67,7 +67,7 @@ namespace ProDataIPC
         }
         public byte[] PSEG_InsertArcPolyseg(byte[] commands)
         {
-            IPCCommand pcsCmdObj = new IPCCommand(106, commands);
+            IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.PSEG_InsertArcPolyseg, commands);
             int nRefId = pcsCmdObj.GetInt(0);
             int nSegmentID = pcsCmdObj.GetInt(1);
             int nStation = pcsCmdObj.GetInt(2);
@@ -106,7 +106,7 @@ namespace ProDataIPC
         }
         public byte[] TMO_GetPolyline(byte[] commands)
         {
-            IPCCommand pcsCmdObj = new IPCCommand(107, commands);
+            IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.TMO_GetPolyline, commands);
             LinearType eLinearType = (LinearType)pcsCmdObj.GetInt(0);
             int nHorizAlignId = pcsCmdObj.GetInt(1);
             double fStart = pcsCmdObj.GetDouble(2);
@@ -227,7 +227,7 @@ namespace ProDataIPC
         }
         public byte[] TMO_InitStations(byte[] commands)
         {
-            IPCCommand pcsCmdObj = new IPCCommand(108, commands);
+            IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.TMO_InitStations, commands);
             bool bObjExist = pcsCmdObj.GetBool(0);
             int nPolylineType = pcsCmdObj.GetInt(1);
             int nPolylineID = pcsCmdObj.GetInt(2);

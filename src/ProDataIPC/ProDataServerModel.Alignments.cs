@@ -8,7 +8,7 @@ namespace ProDataIPC
         #region Layout Menu Functions
         public byte[] TM_InsertPointPolyseg(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(62, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_InsertPointPolyseg, commands);
 
             double x = cmd.GetDouble(0);
             double y = cmd.GetDouble(1);
@@ -34,7 +34,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetHalIndex(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(63, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetHalIndex, commands);
 
             byte[] hal_name = cmd.GetByteArray(0);
             int user_index = cmd.GetInt(1);
@@ -47,7 +47,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(64, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetHal, commands);
 
             int station_meter_source = cmd.GetInt(0);
             double station_value = cmd.GetDouble(1);
@@ -69,7 +69,7 @@ namespace ProDataIPC
 
         public byte[] TM_SaveHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(65, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_SaveHal, commands);
     
             double length = cmd.GetDouble(0);
             int flag = cmd.GetInt(1);
@@ -88,7 +88,7 @@ namespace ProDataIPC
 
         public byte[] TM_EditHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(66, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_EditHal, commands);
 
             double station_value = cmd.GetDouble(0);
             int meter_source = cmd.GetInt(1);
@@ -106,7 +106,7 @@ namespace ProDataIPC
 
         public byte[] TM_LengthToStationHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(67, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LengthToStationHal, commands);
 
             double length = cmd.GetDouble(0);
             int flag = cmd.GetInt(1);
@@ -122,7 +122,7 @@ namespace ProDataIPC
 
         public byte[] TM_StationToLengthHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(68, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_StationToLengthHal, commands);
 
             double length = cmd.GetDouble(0);
             int flag = cmd.GetInt(1);
@@ -137,7 +137,7 @@ namespace ProDataIPC
 
         public byte[] TM_LocatePointPolysegHal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(69, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LocatePointPolysegHal, commands);
 
             double x = cmd.GetDouble(0);
             double y = cmd.GetDouble(1);
@@ -156,7 +156,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetValIndex(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(70, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetValIndex, commands);
 
             byte[] val_name = cmd.GetByteArray(0);
             int user_index = cmd.GetInt(1);
@@ -170,7 +170,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetVal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(71, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetVal, commands);
 
             int station_meter_source = cmd.GetInt(0);
             int control_flag = cmd.GetInt(1);
@@ -187,7 +187,7 @@ namespace ProDataIPC
 
         public byte[] TM_SaveVal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(72, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_SaveVal, commands);
 
             int in_val = cmd.GetInt(0);
             byte[] val_name_in = cmd.GetByteArray(1);
@@ -204,7 +204,7 @@ namespace ProDataIPC
 
         public byte[] TM_EditVal(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(73, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_EditVal, commands);
 
             int station_meter_source = cmd.GetInt(0);
             int val_index = cmd.GetInt(1);
@@ -220,7 +220,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetNumberEquations(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(74, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetNumberEquations, commands);
 
             int index = cmd.GetInt(0);
             int user_index = cmd.GetInt(1);
@@ -233,7 +233,7 @@ namespace ProDataIPC
        
         public byte[] TM_GetStationEquation(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(75, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetStationEquation, commands);
 
             int equ_index = cmd.GetInt(0);
             int user_index = cmd.GetInt(1);
@@ -251,7 +251,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetShape(byte[] commands)
         {
-            IPCCommand cmd = new IPCCommand(76, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetShape, commands);
 
             int shape_index = cmd.GetInt(0);
             int shape_id = cmd.GetInt(1);

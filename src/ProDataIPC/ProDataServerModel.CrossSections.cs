@@ -7,7 +7,7 @@ namespace ProDataIPC
     {
         public byte[] TM_GetShapeHeader(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(77, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetShapeHeader, commands);
             int id = ipcCommand.GetInt(0);
             int station = ipcCommand.GetInt(1);
             double slope = ipcCommand.GetDouble(2);
@@ -48,7 +48,7 @@ namespace ProDataIPC
 
         public byte[] TM_SetCurrPoly(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(78, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SetCurrPoly, commands);
             int id = ipcCommand.GetInt(0);
             int rowNoList = ipcCommand.GetInt(1);
             int answer = EngineInterop.TM_SetCurrPoly(id, rowNoList);
@@ -57,7 +57,7 @@ namespace ProDataIPC
 
         public byte[] TM_FindXsection(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(79, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_FindXsection, commands);
             double station = ipcCommand.GetDouble(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int index = ipcCommand.GetInt(2);
@@ -79,7 +79,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetXDesign(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(80, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetXDesign, commands);
             double station = ipcCommand.GetDouble(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int index = ipcCommand.GetInt(2);
@@ -127,7 +127,7 @@ namespace ProDataIPC
 
         public byte[] TM_DeleteXsection(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(81, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_DeleteXsection, commands);
             double station = ipcCommand.GetDouble(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int index = ipcCommand.GetInt(2);
@@ -138,7 +138,7 @@ namespace ProDataIPC
 
         public byte[] TM_NumberXsections(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(82, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_NumberXsections, commands);
             int pointListRowNo = ipcCommand.GetInt(0);
             int answer = EngineInterop.TM_NumberXsections(ref pointListRowNo);
             ipcCommand.SetInt(0, pointListRowNo);
@@ -147,7 +147,7 @@ namespace ProDataIPC
 
         public byte[] TM_OpenXsections(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(83, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_OpenXsections, commands);
             int index = ipcCommand.GetInt(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int xSectionLine = ipcCommand.GetInt(2);
@@ -158,14 +158,14 @@ namespace ProDataIPC
 
         public byte[] TM_CloseXsections(byte[] commands)
         {
-            IPCCommand command = new IPCCommand(84, commands);
+            IPCCommand command = new IPCCommand((int)ProCommands.TM_CloseXsections, commands);
             int answer = EngineInterop.TM_CloseXsections();
             return command.OutputToClient(answer);
         }
 
         public byte[] TM_GetSitIndexXdesign(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(85, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetSitIndexXdesign, commands);
             int station = ipcCommand.GetInt(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int index = ipcCommand.GetInt(2);
@@ -189,7 +189,7 @@ namespace ProDataIPC
 
         public byte[] TM_InitXsection(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(86, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_InitXsection, commands);
             int index = ipcCommand.GetInt(0);
             int answer = EngineInterop.TM_InitXsection(ref index);
             ipcCommand.SetInt(0, index);
@@ -198,7 +198,7 @@ namespace ProDataIPC
 
         public byte[] TM_SetCurrXsection(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(87, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SetCurrXsection, commands);
             int index = ipcCommand.GetInt(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int option = ipcCommand.GetInt(2);
@@ -208,7 +208,7 @@ namespace ProDataIPC
 
         public byte[] TM_FreeXsection(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(88, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_FreeXsection, commands);
             int index = ipcCommand.GetInt(0);
             int answer = EngineInterop.TM_FreeXsection(index);
             return ipcCommand.OutputToClient(answer);
@@ -216,7 +216,7 @@ namespace ProDataIPC
 
         public byte[] TM_LocateStationRoadway(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(89, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_LocateStationRoadway, commands);
             double station = ipcCommand.GetDouble(0);
             int pointListRowNo = ipcCommand.GetInt(1);
             int index = ipcCommand.GetInt(2);
@@ -233,7 +233,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetNumberRoad(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(90, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetNumberRoad, commands);
             int pointListRowNo = ipcCommand.GetInt(0);
             int answer = EngineInterop.TM_GetNumberRoad(ref pointListRowNo);
             ipcCommand.SetInt(0, pointListRowNo);
@@ -242,7 +242,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetRoad(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(91, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetRoad, commands);
             int pointListRowNo = ipcCommand.GetInt(0);
             byte[] designName = ipcCommand.GetByteArray(1);
             byte[] type = ipcCommand.GetByteArray(2);
@@ -266,7 +266,7 @@ namespace ProDataIPC
 
         public byte[] TM_SaveRoad(byte[] commands)
         {
-            IPCCommand ipcCommand = new IPCCommand(92, commands);
+            IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SaveRoad, commands);
             byte[] designName = ipcCommand.GetByteArray(0);
             byte[] type = ipcCommand.GetByteArray(1);
             int pointListRowNo = ipcCommand.GetInt(2);

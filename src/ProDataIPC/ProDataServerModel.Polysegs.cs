@@ -8,7 +8,7 @@ namespace ProDataIPC
         {
             int AlignmentHandle; double dStation; int DesignLane, iResultCode; double dPivHorizOffset, dRefHeight;
 
-            IPCCommand cmd = new IPCCommand(0x30, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_ComputeGradeVal, commands);
 
             AlignmentHandle = cmd.GetInt(0);
             dStation = cmd.GetDouble(1);
@@ -30,7 +30,7 @@ namespace ProDataIPC
         {
             int Hwnd, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x31, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_NewPolyseg, commands);
 
             Hwnd = cmd.GetInt(0);
 
@@ -46,7 +46,7 @@ namespace ProDataIPC
         {
             int PolysegHandle, PolysegID; double dStation, dPOffset, dELev; int pType, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x32, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_ComputePolysegRec, commands);
 
             PolysegHandle = cmd.GetInt(0);
             PolysegID = cmd.GetInt(1);
@@ -69,7 +69,7 @@ namespace ProDataIPC
         {
             double dStation; int PolysegID, iResultCode; double dOutValue;
 
-            IPCCommand cmd = new IPCCommand(0x33, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_StationPolyseg, commands);
 
             dStation = cmd.GetDouble(0);
             PolysegID = cmd.GetInt(1);
@@ -87,7 +87,7 @@ namespace ProDataIPC
         {
             int PolysegID, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x34, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_DeletePolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
 
@@ -101,7 +101,7 @@ namespace ProDataIPC
         {
             int PolysegID, SpiralXingIndex, iResultCode; double dTargetStation;
 
-            IPCCommand cmd = new IPCCommand(0x35, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_OffsetPolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
             dTargetStation = cmd.GetDouble(1);
@@ -119,7 +119,7 @@ namespace ProDataIPC
         {
             int[] szArray; int iPolysegID, iSpiralXingCount, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x36, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LinearizePolyseg, commands);
 
             szArray = cmd.GetIntArray(0);
             iPolysegID = cmd.GetInt(1);
@@ -137,7 +137,7 @@ namespace ProDataIPC
         {
             int iPolysegID, iPointNumberOffset, iScaleFactor, iMODataFlag, AMWFlag, rotation, plane, wvsign, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iRecordID, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x37, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegToRec, commands);
 
             iPolysegID = cmd.GetInt(0);
             iPointNumberOffset = cmd.GetInt(1);
@@ -165,7 +165,7 @@ namespace ProDataIPC
             int iPolysegID, iLocateFlag, iResultCode; double dStation;
             P3EngVcAPIContants.tmPOINT3D t3Point = new P3EngVcAPIContants.tmPOINT3D(); double d1, d2, d3;
 
-            IPCCommand cmd = new IPCCommand(0x38, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LocateStationOnPolyseg, commands);
 
             iPolysegID = cmd.GetInt(0);
             dStation = cmd.GetDouble(1);
@@ -195,7 +195,7 @@ namespace ProDataIPC
         {
             int PolysegID, XLocation, PolysegRecordType, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x39, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegHead, commands);
 
             PolysegID = cmd.GetInt(0);
             XLocation = cmd.GetInt(1);
@@ -215,7 +215,7 @@ namespace ProDataIPC
             int Hwnd, PolysegID, NodeID, GradeInIndex, GradeOutIndex, SpeedInIndex, SpeedOutIndex, SuperInIndex, SuperOutIndex, iResultCode;
             double dXLocation, dGradeIn, dGradeOut, dSpeedIn;
 
-            IPCCommand cmd = new IPCCommand(0x3A, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegNode, commands);
 
             Hwnd = cmd.GetInt(0);
             PolysegID = cmd.GetInt(1);
@@ -254,7 +254,7 @@ namespace ProDataIPC
         {
             int PolysegOrigin, PolysegCopy, iResultCode;
 
-            IPCCommand cmd = new IPCCommand(0x3B, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_CopyPolyseg, commands);
 
             PolysegOrigin = cmd.GetInt(0);
             PolysegCopy = cmd.GetInt(1);
@@ -272,7 +272,7 @@ namespace ProDataIPC
             int PolysegID, SpiralXingIndex, SpiralXingType, iResultCode, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iExtraFlag; double dStartStation, dEndStation, dUserDefinedWLGlobal, dExtraValue1, dExtraValue2;
 
 
-            IPCCommand cmd = new IPCCommand(0x3C, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetHeaderPolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
             dStartStation = cmd.GetDouble(1);
@@ -309,7 +309,7 @@ namespace ProDataIPC
         {
             int PolysegID, iResultCode, SpiralXingIndex, SpiralXingType, sNatExtFlag, sUserDefinedWLGlobalFlag, sSpecificWLFlag, iPointCode, ToleranceFactor, dStation; double dX, dY, dZ; byte[] dbfRecord;
 
-            IPCCommand cmd = new IPCCommand(0x3D, commands);
+            IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetPointPolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
             ToleranceFactor = cmd.GetInt(1);

@@ -8,7 +8,7 @@ namespace ProDataIPC {
 			byte[] array;
 			byte[] array2;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(93, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_EditRoad, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			array = iPCCommand.GetByteArray(2);
@@ -29,7 +29,7 @@ namespace ProDataIPC {
 			int arg_6;
 			byte[] array;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(94, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetRoadway, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -56,7 +56,7 @@ namespace ProDataIPC {
 			byte[] array;
 			int arg_5;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(95, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_SaveRoadway, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -73,7 +73,7 @@ namespace ProDataIPC {
 			int arg_0;
 			int arg_1;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(96, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetNumberSurfaces, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			_ = EngineInterop.TM_GetNumberSurfaces(arg_0, ref arg_1);
@@ -91,7 +91,7 @@ namespace ProDataIPC {
 			int arg_6;
 			byte[] array;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(97, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetSurface, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -121,7 +121,7 @@ namespace ProDataIPC {
 			int arg_7;
 			byte[] array;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(98, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetHeaderTemplate, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -150,7 +150,7 @@ namespace ProDataIPC {
 			int arg_6;
 			int arg_7;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(99, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_FindTemplate, commands);
 			arg_0 = iPCCommand.GetDouble(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -193,7 +193,7 @@ namespace ProDataIPC {
 			int arg_24;
 			int arg_25;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(100, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetShapeinTemplate, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -252,7 +252,7 @@ namespace ProDataIPC {
 			double arg_4;
 			double arg_5;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(101, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_AzimuthRateOfPolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);
@@ -271,7 +271,7 @@ namespace ProDataIPC {
 			int arg_1;
 			IntPtr ptr;
 			Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT pOLYSEG_SEGMENT;
-			IPCCommand iPCCommand = new IPCCommand(102, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_GetSegmentPolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			pOLYSEG_SEGMENT = new Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT();
@@ -294,7 +294,7 @@ namespace ProDataIPC {
 			int arg_6;
 			Brimeto.SCS900.Data.ProData.GeoAPI.DPT3D lastUsed;
 			int _ = 0;
-			IPCCommand iPCCommand = new IPCCommand(103, commands);
+			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_InsertNodePolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			arg_2 = iPCCommand.GetInt(2);

@@ -8,7 +8,7 @@ namespace ProDataIPC
 	{
 		public byte[] TM_GetCogoSettings(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(11, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetCogoSettings, commands);
 			double Command_Input_1 = 0.0;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -40,7 +40,7 @@ namespace ProDataIPC
 
 		public byte[] TM_SetCogoSettings(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(12, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SetCogoSettings, commands);
 			double Command_Input_1 = 0.0;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -64,7 +64,7 @@ namespace ProDataIPC
 
 		public byte[] TM_AddIntProjVar(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(13, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_AddIntProjVar, commands);
 			byte[] Command_Input_1 = null;
 			int Command_Input_2 = 0;
 			int Command_Output_1 = 0;
@@ -77,7 +77,7 @@ namespace ProDataIPC
 
 		public byte[] TM_AddStringProjVar(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(14, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_AddStringProjVar, commands);
 			byte[] Command_Input_1 = null;
 			int Command_Input_2 = 0;
 			byte[] Command_Input_3 = null;
@@ -93,7 +93,7 @@ namespace ProDataIPC
 
 		public byte[] TM_GetIntProjVar(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(15, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetIntProjVar, commands);
 			byte[] Command_Input_1 = null;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -110,7 +110,7 @@ namespace ProDataIPC
 
 		public byte[] TM_GetStringProjVar(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(16, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetStringProjVar, commands);
 			byte[] Command_Input_1 = null;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -129,7 +129,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlGetInt(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(17, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlGetInt, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			int Command_Output_1 = 0;
@@ -142,7 +142,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlGetDbl(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(18, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlGetDbl, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			int Command_Output_1 = 0;
@@ -155,7 +155,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlGet4Dbl(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(19, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlGet4Dbl, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			double Command_Input_3 = 0;
@@ -177,7 +177,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlGetString(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(20, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlGetString, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			byte[] Command_Input_3 = null;
@@ -192,7 +192,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlGetXYZ(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(21, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlGetXYZ, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			double Command_Input_3 = 0;
@@ -211,7 +211,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlPutInt(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(22, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlPutInt, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			int Command_Output_1 = 0;
@@ -223,7 +223,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlPutDbl(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(23, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlPutDbl, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			int Command_Output_1 = 0;
@@ -235,7 +235,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlPut4Dbl(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(24, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlPut4Dbl, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			double Command_Input_3 = 0;
@@ -253,7 +253,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlPutString(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(25, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlPutString, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			byte[] Command_Input_3 = null;
@@ -268,7 +268,7 @@ namespace ProDataIPC
 
 		public byte[] TM_TmlPutXYZ(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(26, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_TmlPutXYZ, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0;
 			double Command_Input_3 = 0;
@@ -284,7 +284,7 @@ namespace ProDataIPC
 
 		public byte[] TM_GetMaxObjects(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(27, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetMaxObjects, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -301,7 +301,7 @@ namespace ProDataIPC
 
 		public byte[] TM_SetMaxObjects(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(28, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SetMaxObjects, commands);
 			int Command_Input_1 = 0;
 			int Command_Input_2 = 0;
 			int Command_Input_3 = 0;
@@ -317,7 +317,7 @@ namespace ProDataIPC
 
 		public byte[] TM_GetConversionFactors(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(29, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetConversionFactors, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0.0;
 			double Command_Input_3 = 0.0;
@@ -336,7 +336,7 @@ namespace ProDataIPC
 
 		public byte[] TM_SetConversionFactors(byte[] commands)
 		{
-			IPCCommand ipcCommand = new IPCCommand(30, commands);
+			IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_SetConversionFactors, commands);
 			int Command_Input_1 = 0;
 			double Command_Input_2 = 0.0;
 			double Command_Input_3 = 0.0;

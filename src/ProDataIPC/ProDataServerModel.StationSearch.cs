@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using static Brimeto.SCS900.Data.ProData.P3EngVcAPIContants;
 
 namespace ProDataIPC
 {
@@ -125,14 +126,14 @@ namespace ProDataIPC
             int Found = -1;
             Mode = -1;
             Maxval = Start;
-            if (EngineInterop.TM_FindXsection(Maxval, 0, 4, ref Stat, ref Staloc, ref Mode, ref Unused, ref Found) == 0 && Found != 0)
+            if (EngineInterop.TM_FindXsection(Maxval, 0, FIND_GE, ref Stat, ref Staloc, ref Mode, ref Unused, ref Found) == 0 && Found != 0)
                 return true;
 
             bool Valid = false;
             double Next = 0;
             while (!Valid)
             {
-                if (EngineInterop.TM_FindXsection(Maxval, 0, 5, ref Next, ref Staloc, ref Mode, ref Unused, ref Found) != 0)
+                if (EngineInterop.TM_FindXsection(Maxval, 0, FIND_GT, ref Next, ref Staloc, ref Mode, ref Unused, ref Found) != 0)
                     break;
                 Maxval = Next;
                 Valid = ValidateRange(Maxval, Mode);

@@ -10,7 +10,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TMO_SaveProToFile(byte[] commands)
     {
-      var cmd = new IPCCommand(116, commands);
+      var cmd = new IPCCommand((int)ProCommands.TMO_SaveProToFile, commands);
       var outputFolder = cmd.GetString(0);
       var projectName = cmd.GetString(1);
       var proName = cmd.GetString(2);
@@ -58,7 +58,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_Dispose(byte[] commands)
     {
-      var cmd = new IPCCommand(117, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_Dispose, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -73,7 +73,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_TemplateEditor1(byte[] commands)
     {
-      var cmd = new IPCCommand(118, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_TemplateEditor1, commands);
       if (templateEditor != null)
         return cmd.OutputToClient(-1);
 
@@ -95,7 +95,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_TemplateEditor2(byte[] commands)
     {
-      var cmd = new IPCCommand(119, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_TemplateEditor2, commands);
       if (templateEditor != null)
         return cmd.OutputToClient(-1);
 
@@ -116,7 +116,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetNumberOfFinishedGradeTemplates(byte[] commands)
     {
-      var cmd = new IPCCommand(120, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetNumberOfFinishedGradeTemplates, commands);
       var typicalKey = cmd.GetInt(0);
 
       var result = SCS900DxfUnmanaged.TemplateEditor.GetNumberOfFinishedGradeTemplates(typicalKey);
@@ -129,7 +129,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetFinishedGradeTemplateStation(byte[] commands)
     {
-      var cmd = new IPCCommand(121, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetFinishedGradeTemplateStation, commands);
 
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
@@ -153,7 +153,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetFirstTemplateStation(byte[] commands)
     {
-      var cmd = new IPCCommand(122, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetFirstTemplateStation, commands);
 
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
@@ -177,7 +177,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetNextTemplateStation(byte[] commands)
     {
-      var cmd = new IPCCommand(123, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetNextTemplateStation, commands);
 
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
@@ -203,7 +203,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetPreviousTemplateStation(byte[] commands)
     {
-      var cmd = new IPCCommand(124, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetPreviousTemplateStation, commands);
 
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
@@ -228,7 +228,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_FinishedGradeTemplateExists(byte[] commands)
     {
-      var cmd = new IPCCommand(125, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_FinishedGradeTemplateExists, commands);
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
       var station = cmd.GetDouble(2);
@@ -247,7 +247,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_InsertNode(byte[] commands)
     {
-      var cmd = new IPCCommand(126, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_InsertNode, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -268,7 +268,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_DeleteNode(byte[] commands)
     {
-      var cmd = new IPCCommand(127, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_DeleteNode, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -286,7 +286,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_DeleteTemplate(byte[] commands)
     {
-      var cmd = new IPCCommand(128, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_DeleteTemplate, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -300,7 +300,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_DeleteNodes(byte[] commands)
     {
-      var cmd = new IPCCommand(129, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_DeleteNodes, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -314,7 +314,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_Reset(byte[] commands)
     {
-      var cmd = new IPCCommand(130, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_Reset, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -328,7 +328,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_CopySide(byte[] commands)
     {
-      var cmd = new IPCCommand(131, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_CopySide, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 
@@ -343,7 +343,7 @@ namespace ProDataIPC
     /// <returns></returns>
     public byte[] TE_GetCutFillSlopes(byte[] commands)
     {
-      var cmd = new IPCCommand(132, commands);
+      var cmd = new IPCCommand((int)ProCommands.TE_GetCutFillSlopes, commands);
       if (templateEditor == null)
         return cmd.OutputToClient(-1);
 

@@ -264,7 +264,7 @@ namespace ProDataIPC
       int unitNumber = 0;
       bool tieSlopeOutput;
 
-      IPCCommand cmd = new IPCCommand(111, commands);
+      IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_GetTemplateTieSlope, commands);
       e = (LinearType)cmd.GetInt(0);
       unitNumber = cmd.GetInt(1);
       PolylineSegments = null;
@@ -279,7 +279,7 @@ namespace ProDataIPC
     public byte[] TMO_GetTemplateTieSlopeSegments(byte[] commands)
     {
       int index = 0;
-      IPCCommand cmd = new IPCCommand(112, commands);
+      IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_GetTemplateTieSlopeSegments, commands);
       index = cmd.GetInt(0);
       cmd.SetLocationArray(1, PolylineSegments[index].ToArray());
       return cmd.OutputToClient(1);
@@ -287,7 +287,7 @@ namespace ProDataIPC
 
     public byte[] TMO_CreateTemplateAtStation(byte[] commands)
     {
-      IPCCommand cmd = new IPCCommand(113, commands);
+      IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_CreateTemplateAtStation, commands);
 
       var position = cmd.GetInt(0);
       var alignment = cmd.GetInt(1);
@@ -319,10 +319,8 @@ namespace ProDataIPC
     /// </returns>
     public byte[] TMO_MarshalPolysegNode(byte[] commands)
     {
-      const int desiredCommand = 115;
-
       // Decode the input parameter
-      IPCCommand cmd = new IPCCommand(desiredCommand, commands);
+      IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_MarshalPolysegNode, commands);
 
       int position = cmd.GetInt(0);
       PolysegAPIConstants.POLYSEG_NODE node;
@@ -344,10 +342,8 @@ namespace ProDataIPC
     /// </returns>
     public byte[] TMO_MarshalPolysegHeader(byte[] commands)
     {
-      const int desiredCommand = 114;
-
       // Decode the input parameter
-      var cmd = new IPCCommand(desiredCommand, commands);
+      var cmd = new IPCCommand((int)ProCommands.TMO_MarshalPolysegHeader, commands);
 
       int position = cmd.GetInt(0);
 

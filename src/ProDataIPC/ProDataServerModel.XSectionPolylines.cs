@@ -11,7 +11,7 @@ namespace ProDataIPC
     {
         public byte[] TMO_GetXSection(byte[] commands)
         {
-            IPCCommand dataContainer = new IPCCommand(109, commands);
+            IPCCommand dataContainer = new IPCCommand((int)ProCommands.TMO_GetXSection, commands);
             LinearType linearUnit = (LinearType)dataContainer.GetInt(0);
             int alignID = dataContainer.GetInt(1);
             int stationID = dataContainer.GetInt(2);
@@ -43,7 +43,7 @@ namespace ProDataIPC
 
         public byte[] TMO_GetXSectionSegments(byte[] commands)
         {
-            IPCCommand dataContainer = new IPCCommand(110, commands);
+            IPCCommand dataContainer = new IPCCommand((int)ProCommands.TMO_GetXSectionSegments, commands);
             int plineId = dataContainer.GetInt(0);
             if (polylines == null || plineId < 0 || plineId >= polylines.Count)
             {
@@ -77,7 +77,7 @@ namespace ProDataIPC
                 double x = 0, y = 0, z = 0, extra = 0;
                 EngineInterop.TM_GetPointPolyseg(polysegID, node, 0x0100, ref x, ref y, ref z, ref unused, ref unused, ref unused, ref unused, ref unused, ref unused, pointCode);
                 EngineInterop.TM_PolysegNode(node, ref nodeType, ref unused, ref unused, ref unused, ref unused, ref unused, ref prevNode, ref nextNode, ref x, ref y, ref z, ref extra);
-                if (nodeType == 3)
+                if (nodeType == PolysegAPIConstants.SEGMENT_ARC)
                 {
                     return false;
                 }
@@ -152,17 +152,17 @@ namespace ProDataIPC
                                 }
                                 else if (hingePt.Z > xSectionPlaneNewPt.Z)
                                 {
-                                    if (FindMatchingOffset(1, designIndex, roadwayID, elementIndex, templateID, side, segmentNameBuffer, out nextOffsetIndex) && nextOffsetIndex != offsetIndex)
+                                    if (FindMatchingOffset(P3EngVcAPIContants.CUT_USE, designIndex, roadwayID, elementIndex, templateID, side, segmentNameBuffer, out nextOffsetIndex) && nextOffsetIndex != offsetIndex)
                                     {
-                                        tmPPline = new PRO_XSECTION_POLYLINE_INTERNAL(hingePt, roadwayID, side, templateID, nextOffsetIndex, 1);
+                                        tmPPline = new PRO_XSECTION_POLYLINE_INTERNAL(hingePt, roadwayID, side, templateID, nextOffsetIndex, P3EngVcAPIContants.CUT_USE);
                                         tmPPline.AddPoint(xSectionPlaneNewPt);
                                     }
                                 }
                                 else
                                 {
-                                    if (FindMatchingOffset(2, designIndex, roadwayID, elementIndex, templateID, side, segmentNameBuffer, out nextOffsetIndex) && nextOffsetIndex != offsetIndex)
+                                    if (FindMatchingOffset(P3EngVcAPIContants.FILL_USE, designIndex, roadwayID, elementIndex, templateID, side, segmentNameBuffer, out nextOffsetIndex) && nextOffsetIndex != offsetIndex)
                                     {
-                                        tmPPline = new PRO_XSECTION_POLYLINE_INTERNAL(hingePt, roadwayID, side, templateID, nextOffsetIndex, 2);
+                                        tmPPline = new PRO_XSECTION_POLYLINE_INTERNAL(hingePt, roadwayID, side, templateID, nextOffsetIndex, P3EngVcAPIContants.FILL_USE);
                                         tmPPline.AddPoint(xSectionPlaneNewPt);
                                     }
                                 }
@@ -250,7 +250,7 @@ namespace ProDataIPC
                 if (tmPPline.IsValid)
                 {
                     lastPline = tmPPline;
-                    if (pointType == 3 && dataBuffer.Length != 0)
+                    if (pointType == P3EngVcAPIContants.MATERIAL_USE && dataBuffer.Length != 0)
                     {
                         tmPPline.SetName(dataBuffer);
                     }
@@ -313,7 +313,7 @@ namespace ProDataIPC
                 double x = 0, y = 0, z = 0, extra = 0;
                 EngineInterop.TM_GetPointPolyseg(polysegID, node, 0x0100, ref x, ref y, ref z, ref unused, ref unused, ref unused, ref unused, ref unused, ref unused, pointCode);
                 EngineInterop.TM_PolysegNode(node, ref nodeType, ref unused, ref unused, ref unused, ref unused, ref unused, ref prevNode, ref nextNode, ref x, ref y, ref z, ref extra);
-                if (nodeType == 3)
+                if (nodeType == PolysegAPIConstants.SEGMENT_ARC)
                 {
                     return false;
                 }
