@@ -91,20 +91,20 @@ namespace ProDataIPC
             // marshall into byte[]
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
             int offset = 0;
-            Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, (int)MsgType);
+            Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, MsgType);
             offset += Marshal.SizeOf(MsgType);
             
             foreach (ProMemberType member in members)
             {
-                Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, (int)member.enum_Type);
+                Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, (int)member.enum_Type);
                 offset += Marshal.SizeOf(typeof(Int32));
 
                 if (member.member_type == typeof(byte[]))
                 {
                     byte[] byteArr = member.member as byte[] ?? new byte[0];
-                    Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, byteArr.Length);
+                    Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, byteArr.Length);
                     offset += Marshal.SizeOf(typeof(Int32));
-                    Marshal.Copy( byteArr, 0, (IntPtr)handle.AddrOfPinnedObject() + offset, byteArr.Length);
+                    Marshal.Copy( byteArr, 0, handle.AddrOfPinnedObject() + offset, byteArr.Length);
                     offset += byteArr.Length;
                 }
                 else if (member.member_type.IsArray)
@@ -113,14 +113,14 @@ namespace ProDataIPC
                     if (member.member != null)
                     {
                         Array array = (Array)member.member;
-                        Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, array.Length);
+                        Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, array.Length);
                         offset += Marshal.SizeOf(typeof(Int32));
 
                         foreach (object d in array)
                         {
                             if (subType != typeof(string))
                             {
-                                Marshal.StructureToPtr(d, (IntPtr)handle.AddrOfPinnedObject() + offset, false);
+                                Marshal.StructureToPtr(d, handle.AddrOfPinnedObject() + offset, false);
                                 offset += Marshal.SizeOf(d);
                             }
                             else
@@ -128,15 +128,15 @@ namespace ProDataIPC
                                 if (d != null)
                                 {
                                     byte[] sb = Encoding.Unicode.GetBytes(d as string);
-                                    Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, sb.Length);
+                                    Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, sb.Length);
                                     offset += Marshal.SizeOf(typeof(Int32));
 
-                                    Marshal.Copy(sb, 0, (IntPtr)handle.AddrOfPinnedObject() + offset, sb.Length);
+                                    Marshal.Copy(sb, 0, handle.AddrOfPinnedObject() + offset, sb.Length);
                                     offset += sb.Length;
                                 }
                                 else
                                 {
-                                    Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, 0 );
+                                    Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, 0 );
                                     offset += Marshal.SizeOf(typeof(Int32));
                                 }
                             }
@@ -145,7 +145,7 @@ namespace ProDataIPC
                     // if no members were assigned to member, then write 0
                     else
                     {
-                        Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, 0 );
+                        Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, 0 );
                         offset += Marshal.SizeOf(typeof(Int32));
                     }
                 }
@@ -154,21 +154,21 @@ namespace ProDataIPC
                     if (member.member != null)
                     {
                         byte[] sb = Encoding.Unicode.GetBytes( member.member as string);
-                        Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, sb.Length);
+                        Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, sb.Length);
                         offset += Marshal.SizeOf(typeof(Int32));
 
-                        Marshal.Copy(sb, 0, (IntPtr)handle.AddrOfPinnedObject() + offset, sb.Length);
+                        Marshal.Copy(sb, 0, handle.AddrOfPinnedObject() + offset, sb.Length);
                         offset += sb.Length;
                     }
                     else
                     {
-                        Marshal.WriteInt32((IntPtr)handle.AddrOfPinnedObject() + offset, 0 );
+                        Marshal.WriteInt32(handle.AddrOfPinnedObject() + offset, 0 );
                         offset += Marshal.SizeOf(typeof(Int32));
                     }
                 }
                 else
                 {
-                    Marshal.StructureToPtr(member.member, (IntPtr)handle.AddrOfPinnedObject() + offset, false);
+                    Marshal.StructureToPtr(member.member, handle.AddrOfPinnedObject() + offset, false);
                     offset += Marshal.SizeOf(member.member);
                 }
             }
@@ -193,14 +193,14 @@ namespace ProDataIPC
                 while (offset < bytes.Length)
                 {
                     CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                    int cmdID = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                    int typeId = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                     offset += Marshal.SizeOf(typeof(Int32));
 
-                    ProMemberTypes nextType = (ProMemberTypes)cmdID;
+                    ProMemberTypes nextType = (ProMemberTypes)typeId;
                     if (nextType == ProMemberTypes.ProSegmentArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         Type t = typeof(PRO_SEGMENT);
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(t));
@@ -212,9 +212,9 @@ namespace ProDataIPC
 
                         for( int i = 0; i < sz; i++)
                         {
-                            object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                            offset += Marshal.SizeOf(strThing);
-                            newArr[i] = (PRO_SEGMENT)strThing;
+                            object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                            offset += Marshal.SizeOf(value);
+                            newArr[i] = (PRO_SEGMENT)value;
                         }
 
                         command.AddProSegmentArray(newArr);
@@ -222,7 +222,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.LocationArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         Type t = typeof(PRO_LOCATION);
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(t));
@@ -234,9 +234,9 @@ namespace ProDataIPC
 
                         for (int i = 0; i < sz; i++)
                         {
-                            object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                            offset += Marshal.SizeOf(strThing);
-                            newArr[i] = (PRO_LOCATION)strThing;
+                            object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                            offset += Marshal.SizeOf(value);
+                            newArr[i] = (PRO_LOCATION)value;
                         }
 
                         command.AddLocationArray(newArr);
@@ -244,7 +244,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.ProXSectionSegmentArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         Type t = typeof(PRO_XSECTION_SEGMENT);
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(t));
@@ -256,9 +256,9 @@ namespace ProDataIPC
 
                         for (int i = 0; i < sz; i++)
                         {
-                            object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                            offset += Marshal.SizeOf(strThing);
-                            newArr[i] = (PRO_XSECTION_SEGMENT)strThing;
+                            object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                            offset += Marshal.SizeOf(value);
+                            newArr[i] = (PRO_XSECTION_SEGMENT)value;
                         }
 
                         command.AddProXSectionSegmentArray(newArr);
@@ -266,7 +266,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.ProXSectionPolylineArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         Type t = typeof(PRO_XSECTION_POLYLINE);
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(t));
@@ -278,9 +278,9 @@ namespace ProDataIPC
 
                         for (int i = 0; i < sz; i++)
                         {
-                            object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                            offset += Marshal.SizeOf(strThing);
-                            newArr[i] = (PRO_XSECTION_POLYLINE)strThing;
+                            object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                            offset += Marshal.SizeOf(value);
+                            newArr[i] = (PRO_XSECTION_POLYLINE)value;
                         }
 
                         command.AddProXSectionPolylineArray(newArr);
@@ -288,7 +288,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.ByteArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         CheckRange(bytes, offset, sz);
                         byte[] newArr;
@@ -297,7 +297,7 @@ namespace ProDataIPC
                         else
                         {
                             newArr = new byte[sz];
-                            Marshal.Copy((IntPtr)handle.AddrOfPinnedObject() + offset, newArr, 0, sz);
+                            Marshal.Copy(handle.AddrOfPinnedObject() + offset, newArr, 0, sz);
                             offset = offset + sz;
                         }
 
@@ -306,7 +306,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.DoubleArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(typeof(Double)));
                         double[] newArr;
@@ -318,9 +318,9 @@ namespace ProDataIPC
                             Type t = typeof(Double);
                             for (int i = 0; i < sz; i++)
                             {
-                                object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                offset += Marshal.SizeOf(strThing);
-                                newArr[i] = (Double)strThing;
+                                object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                offset += Marshal.SizeOf(value);
+                                newArr[i] = (Double)value;
                             }
                         }
                         command.AddDoubleArray(newArr);
@@ -328,7 +328,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.IntArray)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         CheckRange(bytes, offset, (long)sz * Marshal.SizeOf(typeof(Int32)));
                         int[] newArr;
@@ -340,9 +340,9 @@ namespace ProDataIPC
                             Type t = typeof(Int32);
                             for (int i = 0; i < sz; i++)
                             {
-                                object strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                offset += Marshal.SizeOf(strThing);
-                                newArr[i] = (Int32)strThing;
+                                object value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                offset += Marshal.SizeOf(value);
+                                newArr[i] = (Int32)value;
                             }
                         }
                         command.AddIntArray(newArr);
@@ -350,7 +350,7 @@ namespace ProDataIPC
                     else if (nextType == ProMemberTypes.String)
                     {
                         CheckRange(bytes, offset, Marshal.SizeOf(typeof(Int32)));
-                        int sz = (int)Marshal.ReadInt32((IntPtr)handle.AddrOfPinnedObject() + offset);
+                        int sz = Marshal.ReadInt32(handle.AddrOfPinnedObject() + offset);
                         offset += Marshal.SizeOf(typeof(Int32));
                         CheckRange(bytes, offset, sz);
                         string newString;
@@ -359,7 +359,7 @@ namespace ProDataIPC
                         else
                         {
                             byte[] b = new byte[sz];
-                            Marshal.Copy((IntPtr)handle.AddrOfPinnedObject() + offset, b, 0, sz);
+                            Marshal.Copy(handle.AddrOfPinnedObject() + offset, b, 0, sz);
                             offset = offset + sz;
                             newString = Encoding.Unicode.GetString(b, 0, sz);
                         }
@@ -369,59 +369,59 @@ namespace ProDataIPC
                     else
                     {
                         Type t;
-                        object strThing;
+                        object value;
                         switch(nextType)
                         {
                             case ProMemberTypes.Int:
                                 t = typeof(Int32);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddInt((Int32)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddInt((Int32)value);
                                 break;
                             case ProMemberTypes.Bool:
                                 t = typeof(Boolean);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddBool((Boolean)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddBool((Boolean)value);
                                 break;
                             case ProMemberTypes.Double:
                                 t = typeof(Double);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddDouble((Double)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddDouble((Double)value);
                                 break;
                             case ProMemberTypes.Sbyte:
                                 t = typeof(sbyte);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddSbyte((sbyte)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddSbyte((sbyte)value);
                                 break;
                             case ProMemberTypes.PolysegNode:
                                 t = typeof(PolysegAPIConstants.POLYSEG_NODE);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddPolysegNode((PolysegAPIConstants.POLYSEG_NODE)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddPolysegNode((PolysegAPIConstants.POLYSEG_NODE)value);
                                 break;
                             case ProMemberTypes.PolysegHeader:
                                 t = typeof(PolysegAPIConstants.POLYSEG_HEADER);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddPolysegHeader((PolysegAPIConstants.POLYSEG_HEADER)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddPolysegHeader((PolysegAPIConstants.POLYSEG_HEADER)value);
                                 break;
                             case ProMemberTypes.PolysegSegment:
                                 t = typeof(PolysegAPIConstants.POLYSEG_SEGMENT);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddPolysegSegment((PolysegAPIConstants.POLYSEG_SEGMENT)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddPolysegSegment((PolysegAPIConstants.POLYSEG_SEGMENT)value);
                                 break;
                             default:
                                 t = typeof(Int32);
                                 CheckRange(bytes, offset, Marshal.SizeOf(t));
-                                strThing = Marshal.PtrToStructure((IntPtr)handle.AddrOfPinnedObject() + offset, t);
-                                command.AddInt((Int32)strThing);
+                                value = Marshal.PtrToStructure(handle.AddrOfPinnedObject() + offset, t);
+                                command.AddInt((Int32)value);
                                 break;
                         }
-                        offset += Marshal.SizeOf(strThing);
+                        offset += Marshal.SizeOf(value);
                     }
                 }
             }
