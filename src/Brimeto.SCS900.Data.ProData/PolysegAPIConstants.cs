@@ -141,19 +141,19 @@ namespace Brimeto.SCS900.Data.ProData
             /// <summary>
             /// Helper function to read status bit fields.
             /// </summary>
-            private UInt32 xref_read_status(UInt32 _a, ref int _b, int _c)
+            private UInt32 xref_read_status(UInt32 status, ref int position, int width)
             {
-                UInt32 d;
-                int f;
+                UInt32 value;
+                int bit;
 
-                for (f = _b; f > 0; --f)
+                for (bit = position; bit > 0; --bit)
                 {
-                    _a >>= 1;
+                    status >>= 1;
                 }
-                UInt32 k = (UInt32)(Math.Pow(2, _c) - 1);
-                d = _a & k;
-                _b += _c;
-                return d;
+                UInt32 mask = (UInt32)(Math.Pow(2, width) - 1);
+                value = status & mask;
+                position += width;
+                return value;
             }
         }
         

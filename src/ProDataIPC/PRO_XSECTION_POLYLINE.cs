@@ -64,7 +64,7 @@ namespace ProDataIPC
             RoadwayID = -1;
             TemplateIndex = -1;
             Usage = 0;
-            ar = null;
+            segments = null;
             Name = new byte[0];
             SITIndex = -1;
             IsValid = bValid;
@@ -76,7 +76,7 @@ namespace ProDataIPC
             RoadwayID = roadwayID;
             Usage = 0;
             TemplateIndex = -1;
-            ar = new System.Collections.Generic.List<PRO_XSECTION_SEGMENT>();
+            segments = new List<PRO_XSECTION_SEGMENT>();
             Name = new byte[0];
             SITIndex = -1;
             IsValid = true;
@@ -90,7 +90,7 @@ namespace ProDataIPC
             RoadwayID = roadwayID;
             Usage = nTemplateUse;
             TemplateIndex = nTemplateIndex;
-            ar = new System.Collections.Generic.List<PRO_XSECTION_SEGMENT>();
+            segments = new List<PRO_XSECTION_SEGMENT>();
             Name = new byte[0];
             SITIndex = nSITIndex;
             IsValid = true;
@@ -104,16 +104,16 @@ namespace ProDataIPC
         public void AddPoint(PRO_XSECTION_POINT point)
         {
             PRO_XSECTION_SEGMENT segment = new PRO_XSECTION_SEGMENT();
-            if (ar.Count > 0)
+            if (segments.Count > 0)
             {
-                segment.Point1 = ar[ar.Count - 1].Point2;
+                segment.Point1 = segments[segments.Count - 1].Point2;
             }
             else
             {
                 segment.Point1 = FirstPoint;
             }
             segment.Point2 = point;
-            ar.Add(segment);
+            segments.Add(segment);
         }
 
         //
@@ -126,8 +126,8 @@ namespace ProDataIPC
         {
             get
             {
-                if (ar.Count > 0)
-                    return ar[ar.Count - 1].Point2;
+                if (segments.Count > 0)
+                    return segments[segments.Count - 1].Point2;
                 else
                     return FirstPoint;
             }
@@ -139,15 +139,15 @@ namespace ProDataIPC
         //
         // Returns:
         //     The number of points that make up the polyline.
-        public Int32 PointCount { get { return ar.Count + 1; } }
+        public Int32 PointCount { get { return segments.Count + 1; } }
         //
         // Summary:
         //     This property returns the total number of segments on the polyline.
         //
         // Returns:
         //     Segment count.
-        public Int32 SegmentCount { get { return ar.Count; } }
-        public PRO_XSECTION_SEGMENT[]  Segments { get { return ar.ToArray(); } } 
+        public Int32 SegmentCount { get { return segments.Count; } }
+        public PRO_XSECTION_SEGMENT[]  Segments { get { return segments.ToArray(); } } 
         //
         // Returns:
         //     Retrieves a point by the specified index.
@@ -168,9 +168,9 @@ namespace ProDataIPC
                 return false;
             }
             if(index <= SegmentCount-1)
-                point = ar[index].Point1;
+                point = segments[index].Point1;
             else
-                point = ar[index - 1].Point2;
+                point = segments[index - 1].Point2;
             return true;
         }
 
@@ -182,7 +182,7 @@ namespace ProDataIPC
         public Int32 Side;
         public Int32 Usage;
         public Byte[] Name;
-        private List<PRO_XSECTION_SEGMENT> ar;
+        private List<PRO_XSECTION_SEGMENT> segments;
          
     }
 }

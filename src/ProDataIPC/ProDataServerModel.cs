@@ -35,8 +35,8 @@ namespace ProDataIPC
 		/// <param name="commands"></param>
 		public byte[] InvokeCommand(byte[] commands)
 		{
-			int cInt = BitConverter.ToInt32(commands, 0);
-			switch (cInt)
+			int commandId = BitConverter.ToInt32(commands, 0);
+			switch (commandId)
 			{
 				case (int)ProCommands.Initialize:
 					return this.Initialize(commands);
