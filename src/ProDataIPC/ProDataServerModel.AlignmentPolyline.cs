@@ -119,8 +119,8 @@ namespace ProDataIPC
         private PRO_SEGMENT[] BuildPolylineSegments(LinearType eLinearType, int nHorizAlignId, double fStart, double fEnd)
         {
             List<PRO_SEGMENT> Lines = new List<PRO_SEGMENT>();
-            int NumParts = default(int);
-            EngineInterop.TM_CopyPolyseg(nHorizAlignId, ref NumParts);
+            int polysegCopy = 0;
+            EngineInterop.TM_CopyPolyseg(nHorizAlignId, ref polysegCopy);
             int[] rgNumPartPoints = new int[16];
             rgNumPartPoints[0] = 0;
             rgNumPartPoints[1] = 0;
@@ -130,17 +130,17 @@ namespace ProDataIPC
             rgNumPartPoints[5] = 30;
             rgNumPartPoints[6] = 30;
             rgNumPartPoints[7] = 30;
-            EngineInterop.TM_LinearizePolyseg(rgNumPartPoints, 100, NumParts);
-            int BeginningPoint = 0;
-            int EndPoint = 0;
-            EngineInterop.TM_PolysegHead(NumParts, ref BeginningPoint, ref EndPoint);
+            EngineInterop.TM_LinearizePolyseg(rgNumPartPoints, 100, polysegCopy);
+            int headNode = 0;
+            int tailNode = 0;
+            EngineInterop.TM_PolysegHead(polysegCopy, ref headNode, ref tailNode);
             double StartStation = TpUnitsApi.MetersToTpUnits(fStart, eLinearType);
             double EndStation = TpUnitsApi.MetersToTpUnits(fEnd, eLinearType);
             double PreviousStation = double.MinValue;
             PRO_POINT Last = default(PRO_POINT);
             bool bPrevExist = false;
             int PrevNode = 0;
-            int CurrentNode = BeginningPoint;
+            int CurrentNode = headNode;
             while (CurrentNode != 0)
             {
                 int nNodeType = 0;
@@ -167,7 +167,7 @@ namespace ProDataIPC
                         double fValue1 = 0;
                         double fValue2 = 0;
                         double fValue3 = 0;
-                        if (EngineInterop.TM_LocateStationOnPolyseg(NumParts, StartStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
+                        if (EngineInterop.TM_LocateStationOnPolyseg(polysegCopy, StartStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
                         {
                             CrossPoint = new PRO_POINT();
                             CrossPoint.X = TpUnitsApi.TpUnitsToMeters(Pt3D.x, eLinearType);
@@ -184,7 +184,7 @@ namespace ProDataIPC
                         double fValue1 = 0;
                         double fValue2 = 0;
                         double fValue3 = 0;
-                        if (EngineInterop.TM_LocateStationOnPolyseg(NumParts, EndStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
+                        if (EngineInterop.TM_LocateStationOnPolyseg(polysegCopy, EndStation, ref nPart, ref Pt3D, ref fValue1, ref fValue2, ref fValue3) == 0)
                         {
                             CrossPoint = new PRO_POINT();
                             CrossPoint.X = TpUnitsApi.TpUnitsToMeters(Pt3D.x, eLinearType);
@@ -222,28 +222,28 @@ namespace ProDataIPC
                 Last = LastPoint;
                 bPrevExist = true;
             }
-            EngineInterop.TM_DeletePolyseg(NumParts);
+            EngineInterop.TM_DeletePolyseg(polysegCopy);
             return Lines.ToArray();
         }
         public byte[] TMO_InitStations(byte[] commands)
         {
             IPCCommand pcsCmdObj = new IPCCommand((int)ProCommands.TMO_InitStations, commands);
-            bool bObjExist = pcsCmdObj.GetBool(0);
-            int nPolylineType = pcsCmdObj.GetInt(1);
-            int nPolylineID = pcsCmdObj.GetInt(2);
-            int nPointNo = pcsCmdObj.GetInt(3);
-            int LineDeltaDistance = pcsCmdObj.GetInt(4);
-            bool DistanceAutoInc = pcsCmdObj.GetBool(5);
-            bool useNewAlgo2024 = pcsCmdObj.GetBool(6);
-            double InitialDistanceIncrement = pcsCmdObj.GetDouble(7);
-            double LineStartStation = pcsCmdObj.GetDouble(8);
-            double LineEndStation = pcsCmdObj.GetDouble(9);
-            bool resp = this.SearchBestValue(bObjExist, nPolylineType, nPolylineID, nPointNo, LineDeltaDistance, ref DistanceAutoInc, ref useNewAlgo2024, ref InitialDistanceIncrement, ref LineStartStation, ref LineEndStation);
-            pcsCmdObj.SetBool(5, DistanceAutoInc);
-            pcsCmdObj.SetDouble(7, InitialDistanceIncrement);
-            pcsCmdObj.SetDouble(8, LineStartStation);
-            pcsCmdObj.SetDouble(9, LineEndStation);
-            pcsCmdObj.SetBool(6, useNewAlgo2024);
+            bool useTemplates = pcsCmdObj.GetBool(0);
+            int roadway = pcsCmdObj.GetInt(1);
+            int templateCount = pcsCmdObj.GetInt(2);
+            int alignment = pcsCmdObj.GetInt(3);
+            int option = pcsCmdObj.GetInt(4);
+            bool isValid = pcsCmdObj.GetBool(5);
+            bool hasTemplate = pcsCmdObj.GetBool(6);
+            double stationLocation = pcsCmdObj.GetDouble(7);
+            double startStation = pcsCmdObj.GetDouble(8);
+            double endStation = pcsCmdObj.GetDouble(9);
+            bool resp = this.SearchBestValue(useTemplates, roadway, templateCount, alignment, option, ref isValid, ref hasTemplate, ref stationLocation, ref startStation, ref endStation);
+            pcsCmdObj.SetBool(5, isValid);
+            pcsCmdObj.SetDouble(7, stationLocation);
+            pcsCmdObj.SetDouble(8, startStation);
+            pcsCmdObj.SetDouble(9, endStation);
+            pcsCmdObj.SetBool(6, hasTemplate);
             return pcsCmdObj.OutputToClient(resp ? 1 : 0);
         }
     }

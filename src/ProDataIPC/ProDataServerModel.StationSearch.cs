@@ -71,7 +71,7 @@ namespace ProDataIPC
         {
             int Unused = 0;
             int Polyseg = 0;
-            var Maxval = -9.99E+27;
+            var BestStation = -9.99E+27;
             int Template = 1;
             double Stat = 0;
             double Origin = 0;
@@ -88,16 +88,16 @@ namespace ProDataIPC
                     {
                         if (EngineInterop.TM_LocateStationRoadway(Stat, Roadway, Index, TemplateHandle, ref Stat, ref Unused) == 0)
                         {
-                            if (Maxval == -9.99E+27 || Stat < Maxval)
+                            if (BestStation == -9.99E+27 || Stat < BestStation)
                             {
-                                Maxval = Stat;
+                                BestStation = Stat;
                                 Template = TemplateHandle;
                             }
                         }
                     }
                 }
             }
-            if (Maxval == -9.99E+27)
+            if (BestStation == -9.99E+27)
                 HasTemplate = false;
 
             double Start = 0;
@@ -108,35 +108,35 @@ namespace ProDataIPC
             int Computed = 0;
             EngineInterop.TM_ComputePolysegRec(Polyseg, 1, 0, ref Origin, ref EndStation, ref Computed);
             EngineInterop.TM_DeletePolyseg(Computed);
-            if (Maxval != -9.99E+27)
+            if (BestStation != -9.99E+27)
             {
-                if (Maxval < Start)
-                    Maxval = Start;
-                if (Maxval > EndStation)
-                    Maxval = -9.99E+27;
+                if (BestStation < Start)
+                    BestStation = Start;
+                if (BestStation > EndStation)
+                    BestStation = -9.99E+27;
             }
             Staloc = Start;
             StartStation = Start;
-            if (!Brimeto.Notelib.NLConstants.IsMissingValue(Maxval))
+            if (!Brimeto.Notelib.NLConstants.IsMissingValue(BestStation))
             {
-                EngineInterop.TM_StationToLengthHal(Maxval, Template, Alignment, ref Staloc);
+                EngineInterop.TM_StationToLengthHal(BestStation, Template, Alignment, ref Staloc);
                 return true;
             }
 
             int Found = -1;
             Mode = -1;
-            Maxval = Start;
-            if (EngineInterop.TM_FindXsection(Maxval, 0, FIND_GE, ref Stat, ref Staloc, ref Mode, ref Unused, ref Found) == 0 && Found != 0)
+            BestStation = Start;
+            if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GE, ref Stat, ref Staloc, ref Mode, ref Unused, ref Found) == 0 && Found != 0)
                 return true;
 
             bool Valid = false;
             double Next = 0;
             while (!Valid)
             {
-                if (EngineInterop.TM_FindXsection(Maxval, 0, FIND_GT, ref Next, ref Staloc, ref Mode, ref Unused, ref Found) != 0)
+                if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GT, ref Next, ref Staloc, ref Mode, ref Unused, ref Found) != 0)
                     break;
-                Maxval = Next;
-                Valid = ValidateRange(Maxval, Mode);
+                BestStation = Next;
+                Valid = ValidateRange(BestStation, Mode);
             }
             if (!Valid)
             {

@@ -15,7 +15,7 @@ namespace ProDataIPC
   {
     #region Private Functions
 
-    private bool TryResolveSectionPoint(int iPosition, int iAlignment, double dStation, int iAlignmentDesignCode, out double dLength, out double dAzimuth)
+    private bool TryResolveSectionPoint(int iHal, int iHalPolyseg, double dStation, int iRoadway, out double dLength, out double dAzimuth)
     {
       dLength = -9.99e+27;
       dAzimuth = -9.99e+27;
@@ -27,10 +27,10 @@ namespace ProDataIPC
       double z = 0;
       double length = 0;
 
-      if (EngineInterop.TM_StationToLengthHal(dStation, iAlignmentDesignCode, iPosition, ref length) != 0)
+      if (EngineInterop.TM_StationToLengthHal(dStation, iRoadway, iHal, ref length) != 0)
         return (false);
 
-      if (EngineInterop.TM_LocateStationOnPolyseg(iAlignment, length, ref segment, ref point, ref x, ref y, ref z) != 0)
+      if (EngineInterop.TM_LocateStationOnPolyseg(iHalPolyseg, length, ref segment, ref point, ref x, ref y, ref z) != 0)
         return (false);
 
       var temp = new NLLocation(0, 0);
@@ -42,8 +42,8 @@ namespace ProDataIPC
       return (true);
     }
 
-    private bool TryBuildCrossSection(LinearType unitType, int iPosition, int iAlignment, double dStation, int iAlignmentDesignCode,
-      bool bMultiplePolylines, bool bCreatePlacement, out double dLength, out NLLocation loc, out double dAzimuth, out List<PRO_XSECTION_POLYLINE_INTERNAL> pplines)
+    private bool TryBuildCrossSection(LinearType unitType, int iHal, int iHalPolyseg, double dStation, int iRoadway,
+      bool bMultiplePolylines, bool bSkipPointCode, out double dLength, out NLLocation loc, out double dAzimuth, out List<PRO_XSECTION_POLYLINE_INTERNAL> pplines)
     {
       dLength = -9.99e+27;
       loc = NLLocation.GetInvalidLoc();
@@ -75,7 +75,7 @@ namespace ProDataIPC
 
         var cache = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)) * 25);
 
-        if (EngineInterop.TM_GetXDesign(dStation, xsection, iAlignmentDesignCode, 1, 0, ref xgrid, ref ygrid, ref unused, ref unused,
+        if (EngineInterop.TM_GetXDesign(dStation, xsection, iRoadway, 1, 0, ref xgrid, ref ygrid, ref unused, ref unused,
               ref info1, ref info2, ref info3, ref info4, ref info5, ref info6, ref info7, ref info8, ref info9, ref polyseg, ref info10, ref info11, cache) != 0)
         {
           Marshal.FreeHGlobal(cache);
@@ -98,7 +98,7 @@ namespace ProDataIPC
 
         loc = new NLLocation(TpUnitsApi.TpUnitsToMeters(xgrid, unitType), TpUnitsApi.TpUnitsToMeters(ygrid, unitType));
 
-        if (!TryResolveSectionPoint(iPosition, iAlignment, dStation, iAlignmentDesignCode, out dLength, out dAzimuth))
+        if (!TryResolveSectionPoint(iHal, iHalPolyseg, dStation, iRoadway, out dLength, out dAzimuth))
           return (false);
 
         dLength = TpUnitsApi.TpUnitsToMeters(dLength, unitType);
@@ -107,13 +107,13 @@ namespace ProDataIPC
 
         if (bMultiplePolylines)
         {
-          if (BuildPolylines(unitType, xsection, polyseg, dLength, planeTransform, bCreatePlacement, ref pplines))
+          if (BuildPolylines(unitType, xsection, polyseg, dLength, planeTransform, bSkipPointCode, ref pplines))
             return (true);
 
           return (false);
         }
 
-        if (BuildPolyline(unitType, xsection, polyseg, dLength, planeTransform, bCreatePlacement, ref pplines))
+        if (BuildPolyline(unitType, xsection, polyseg, dLength, planeTransform, bSkipPointCode, ref pplines))
           return (true);
 
         return (false);
@@ -124,59 +124,59 @@ namespace ProDataIPC
       }
     }
 
-    private bool TryReadPolysegs(LinearType linearUnits, int position, out List<List<PRO_LOCATION>> listPolylines)
+    private bool TryReadPolysegs(LinearType linearUnits, int polyseg, out List<List<PRO_LOCATION>> listPolylines)
     {
       listPolylines = null;
 
-      var cacheStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
-      var cacheIntPtrHeader = new IntPtr(position);
+      var header = new PolysegAPIConstants.POLYSEG_HEADER();
+      var headerPtr = new IntPtr(polyseg);
 
       //Copy the unmanaged structure to the managed local copy of the header structure.
-      Marshal.PtrToStructure(cacheIntPtrHeader, cacheStructureHeader);
+      Marshal.PtrToStructure(headerPtr, header);
 
-      if (cacheStructureHeader.n < 2)
+      if (header.n < 2)
         return (false);
 
       listPolylines = new List<List<PRO_LOCATION>>();
 
       var listCoords = new List<PRO_LOCATION>();
-      var structInCachePtr = new IntPtr(cacheStructureHeader.first);
+      var nodePtr = new IntPtr(header.first);
 
-      while (structInCachePtr != IntPtr.Zero)
+      while (nodePtr != IntPtr.Zero)
       {
-        var structInCache = new PolysegAPIConstants.POLYSEG_NODE();
-        Marshal.PtrToStructure(structInCachePtr, structInCache);
+        var node = new PolysegAPIConstants.POLYSEG_NODE();
+        Marshal.PtrToStructure(nodePtr, node);
 
-        var ctTIELEFT = new PolysegAPIConstants.POLYSEG_STATUS();
-        ctTIELEFT.Init(structInCache.status);
+        var status = new PolysegAPIConstants.POLYSEG_STATUS();
+        status.Init(node.status);
 
-        double x = TpUnitsApi.TpUnitsToMeters(structInCache.point.x, linearUnits);
-        double y = TpUnitsApi.TpUnitsToMeters(structInCache.point.y, linearUnits);
-        double z = TpUnitsApi.TpUnitsToMeters(structInCache.point.z, linearUnits);
+        double x = TpUnitsApi.TpUnitsToMeters(node.point.x, linearUnits);
+        double y = TpUnitsApi.TpUnitsToMeters(node.point.y, linearUnits);
+        double z = TpUnitsApi.TpUnitsToMeters(node.point.z, linearUnits);
 
-        if (ctTIELEFT.visible == 1)
+        if (status.visible == 1)
         {
-          var coord1UnMarshaled = new PRO_LOCATION();
-          coord1UnMarshaled.X = x;
-          coord1UnMarshaled.Y = y;
-          coord1UnMarshaled.Z = z;
-          listCoords.Add(coord1UnMarshaled);
+          var coord = new PRO_LOCATION();
+          coord.X = x;
+          coord.Y = y;
+          coord.Z = z;
+          listCoords.Add(coord);
         }
         else
         {
           if (listCoords.Count > 0)
           {
-            var coord1UnMarshaled = new PRO_LOCATION();
-            coord1UnMarshaled.X = x;
-            coord1UnMarshaled.Y = y;
-            coord1UnMarshaled.Z = z;
-            listCoords.Add(coord1UnMarshaled);
+            var coord = new PRO_LOCATION();
+            coord.X = x;
+            coord.Y = y;
+            coord.Z = z;
+            listCoords.Add(coord);
             listPolylines.Add(listCoords);
             listCoords = new List<PRO_LOCATION>();
           }
         }
 
-        structInCachePtr = new IntPtr(structInCache.next);
+        nodePtr = new IntPtr(node.next);
       }
 
       if (listCoords.Count > 1)
@@ -188,67 +188,67 @@ namespace ProDataIPC
       return (true);
     }
 
-    private bool TrySearchPolysegAtStation(int position, int alignment, int iAlignmentDesignCode, double dTieRef, double clStation, double offset, ref bool sloped)
+    private bool TrySearchPolysegAtStation(int targetPolyseg, int alignment, int comparePolyseg, double dTieRef, double clStation, double offset, ref bool sloped)
     {
       sloped = false;
 
-      var cacheStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
+      var header = new PolysegAPIConstants.POLYSEG_HEADER();
 
       //Copy the unmanaged structure to the managed local copy of the header structure
-      Marshal.PtrToStructure(new IntPtr(alignment), cacheStructureHeader);
+      Marshal.PtrToStructure(new IntPtr(alignment), header);
 
-      var compareStructureHeader = new PolysegAPIConstants.POLYSEG_HEADER();
+      var compareHeader = new PolysegAPIConstants.POLYSEG_HEADER();
 
-      Marshal.PtrToStructure(new IntPtr(iAlignmentDesignCode), compareStructureHeader);
+      Marshal.PtrToStructure(new IntPtr(comparePolyseg), compareHeader);
 
-      if (cacheStructureHeader.n != compareStructureHeader.n)
+      if (header.n != compareHeader.n)
         return (true);
 
-      var structInCachePtr = new IntPtr(cacheStructureHeader.first);
-      var compareStructurePtr = new IntPtr(compareStructureHeader.first);
+      var nodePtr = new IntPtr(header.first);
+      var compareNodePtr = new IntPtr(compareHeader.first);
 
       sloped = true;
 
-      if (position <= 0)
+      if (targetPolyseg <= 0)
         return (false);
 
-      int previousPoint = 0;
-      int newPoint = 0;
+      int previousNode = 0;
+      int newNode = 0;
       string stationStr = string.Empty;
       int status = 0;
 
-      while (structInCachePtr != IntPtr.Zero)
+      while (nodePtr != IntPtr.Zero)
       {
-        var structInCache = new PolysegAPIConstants.POLYSEG_NODE();
-        Marshal.PtrToStructure(structInCachePtr, structInCache);
+        var node = new PolysegAPIConstants.POLYSEG_NODE();
+        Marshal.PtrToStructure(nodePtr, node);
 
-        PolysegAPIConstants.POLYSEG_NODE compareStructure = null;
+        PolysegAPIConstants.POLYSEG_NODE compareNode = null;
 
-        if (compareStructurePtr != IntPtr.Zero)
+        if (compareNodePtr != IntPtr.Zero)
         {
-          compareStructure = new PolysegAPIConstants.POLYSEG_NODE();
-          Marshal.PtrToStructure(compareStructurePtr, compareStructure);
+          compareNode = new PolysegAPIConstants.POLYSEG_NODE();
+          Marshal.PtrToStructure(compareNodePtr, compareNode);
         }
 
-        double newX = structInCache.point.x;
-        double newY = structInCache.point.y;
+        double newX = node.point.x;
+        double newY = node.point.y;
 
-        if (compareStructure != null)
+        if (compareNode != null)
         {
-          newX = NLMath.LinearInterpolate(dTieRef, clStation, offset, structInCache.point.x, compareStructure.point.x);
-          newY = NLMath.LinearInterpolate(dTieRef, clStation, offset, structInCache.point.y, compareStructure.point.y);
+          newX = NLMath.LinearInterpolate(dTieRef, clStation, offset, node.point.x, compareNode.point.x);
+          newY = NLMath.LinearInterpolate(dTieRef, clStation, offset, node.point.y, compareNode.point.y);
         }
 
-        if (EngineInterop.InsertPolysegPointText(newX, newY, 0, position, previousPoint, 1, 22, 0, 0, 0, 0, stationStr, ref newPoint, ref status) != 0)
+        if (EngineInterop.InsertPolysegPointText(newX, newY, 0, targetPolyseg, previousNode, 1, 22, 0, 0, 0, 0, stationStr, ref newNode, ref status) != 0)
           return (false);
 
-        previousPoint = newPoint;
-        newPoint = 0;
+        previousNode = newNode;
+        newNode = 0;
 
-        structInCachePtr = new IntPtr(structInCache.next);
+        nodePtr = new IntPtr(node.next);
 
-        if (compareStructure != null)
-          compareStructurePtr = new IntPtr(compareStructure.next);
+        if (compareNode != null)
+          compareNodePtr = new IntPtr(compareNode.next);
       }
 
       return (true);
@@ -260,15 +260,15 @@ namespace ProDataIPC
 
     public byte[] TMO_GetTemplateTieSlope(byte[] commands)
     {
-      LinearType e = default(LinearType);
-      int unitNumber = 0;
+      LinearType linearType = default(LinearType);
+      int polyseg = 0;
       bool tieSlopeOutput;
 
       IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_GetTemplateTieSlope, commands);
-      e = (LinearType)cmd.GetInt(0);
-      unitNumber = cmd.GetInt(1);
+      linearType = (LinearType)cmd.GetInt(0);
+      polyseg = cmd.GetInt(1);
       PolylineSegments = null;
-      tieSlopeOutput = TryReadPolysegs(e, unitNumber, out PolylineSegments);
+      tieSlopeOutput = TryReadPolysegs(linearType, polyseg, out PolylineSegments);
       if (tieSlopeOutput)
         cmd.SetInt(2, PolylineSegments.Count);
       else
@@ -289,17 +289,17 @@ namespace ProDataIPC
     {
       IPCCommand cmd = new IPCCommand((int)ProCommands.TMO_CreateTemplateAtStation, commands);
 
-      var position = cmd.GetInt(0);
+      var targetPolyseg = cmd.GetInt(0);
       var alignment = cmd.GetInt(1);
-      var iAlignmentDesignCode = cmd.GetInt(2);
+      var comparePolyseg = cmd.GetInt(2);
       var dTieRef = cmd.GetDouble(3);
       var clStation = cmd.GetDouble(4);
       var offset = cmd.GetDouble(5);
       var sloped = cmd.GetBool(6);
       var buildSlopeRays = TrySearchPolysegAtStation(
-              position,
+              targetPolyseg,
               alignment,
-              iAlignmentDesignCode,
+              comparePolyseg,
               dTieRef,
               clStation,
               offset,

@@ -13,19 +13,19 @@ namespace ProDataIPC
         {
             IPCCommand dataContainer = new IPCCommand((int)ProCommands.TMO_GetXSection, commands);
             LinearType linearUnit = (LinearType)dataContainer.GetInt(0);
-            int alignID = dataContainer.GetInt(1);
-            int stationID = dataContainer.GetInt(2);
+            int hal = dataContainer.GetInt(1);
+            int halPolyseg = dataContainer.GetInt(2);
             double displayedStation = dataContainer.GetDouble(3);
-            int templateID = dataContainer.GetInt(4);
-            bool isAtLeftOfCrcSta = dataContainer.GetBool(5);
-            bool isForX = dataContainer.GetBool(6);
+            int roadway = dataContainer.GetInt(4);
+            bool multiplePolylines = dataContainer.GetBool(5);
+            bool skipPointCode = dataContainer.GetBool(6);
             double xSectionPlaneStation = dataContainer.GetDouble(7);
             NLLocation startPt;
             dataContainer.GetDouble(8);
             dataContainer.GetDouble(9);
             dataContainer.GetDouble(10);
             double bearing = dataContainer.GetDouble(11);
-            bool isSuccess = TryBuildCrossSection(linearUnit, alignID, stationID, displayedStation, templateID, isAtLeftOfCrcSta, isForX, out xSectionPlaneStation, out startPt, out bearing, out polylines);
+            bool isSuccess = TryBuildCrossSection(linearUnit, hal, halPolyseg, displayedStation, roadway, multiplePolylines, skipPointCode, out xSectionPlaneStation, out startPt, out bearing, out polylines);
             PRO_XSECTION_POLYLINE[] tmPPlines = new PRO_XSECTION_POLYLINE[polylines.Count];
             for (int i = 0; i < tmPPlines.Length; i++)
             {
