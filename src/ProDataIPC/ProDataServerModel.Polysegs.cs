@@ -28,39 +28,39 @@ namespace ProDataIPC
 
         public byte[] TM_NewPolyseg(byte[] commands)
         {
-            int Hwnd, iResultCode;
+            int Polyseg, iResultCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_NewPolyseg, commands);
 
-            Hwnd = cmd.GetInt(0);
+            Polyseg = cmd.GetInt(0);
 
             iResultCode = EngineInterop.TM_NewPolyseg
-                (ref Hwnd);
+                (ref Polyseg);
 
-            cmd.SetInt(0, Hwnd);
+            cmd.SetInt(0, Polyseg);
 
             return cmd.OutputToClient(iResultCode);
         }
 
         public byte[] TM_ComputePolysegRec(byte[] commands)
         {
-            int PolysegHandle, PolysegID; double dStation, dPOffset, dELev; int pType, iResultCode;
+            int PolysegHandle, PolysegID; double dStation, dStartStation, dEndStation; int ComputedPolyseg, iResultCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_ComputePolysegRec, commands);
 
             PolysegHandle = cmd.GetInt(0);
             PolysegID = cmd.GetInt(1);
             dStation = cmd.GetDouble(2);
-            dPOffset = cmd.GetDouble(3);
-            dELev = cmd.GetDouble(4);
-            pType = cmd.GetInt(5);
+            dStartStation = cmd.GetDouble(3);
+            dEndStation = cmd.GetDouble(4);
+            ComputedPolyseg = cmd.GetInt(5);
 
             iResultCode = EngineInterop.TM_ComputePolysegRec
-                (PolysegHandle, PolysegID, dStation, ref dPOffset, ref dELev, ref pType);
+                (PolysegHandle, PolysegID, dStation, ref dStartStation, ref dEndStation, ref ComputedPolyseg);
 
-            cmd.SetDouble(3, dPOffset);
-            cmd.SetDouble(4, dELev);
-            cmd.SetInt(5, pType);
+            cmd.SetDouble(3, dStartStation);
+            cmd.SetDouble(4, dEndStation);
+            cmd.SetInt(5, ComputedPolyseg);
 
             return cmd.OutputToClient(iResultCode);
         }
@@ -99,34 +99,34 @@ namespace ProDataIPC
 
         public byte[] TM_OffsetPolyseg(byte[] commands)
         {
-            int PolysegID, SpiralXingIndex, iResultCode; double dTargetStation;
+            int PolysegID, OffsetPolyseg, iResultCode; double dOffset;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_OffsetPolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
-            dTargetStation = cmd.GetDouble(1);
-            SpiralXingIndex = cmd.GetInt(2);
+            dOffset = cmd.GetDouble(1);
+            OffsetPolyseg = cmd.GetInt(2);
 
             iResultCode = EngineInterop.TM_OffsetPolyseg
-                (PolysegID, dTargetStation, ref SpiralXingIndex);
+                (PolysegID, dOffset, ref OffsetPolyseg);
 
-            cmd.SetInt(2, SpiralXingIndex);
+            cmd.SetInt(2, OffsetPolyseg);
 
             return cmd.OutputToClient(iResultCode);
         }
 
         public byte[] TM_LinearizePolyseg(byte[] commands)
         {
-            int[] szArray; int iPolysegID, iSpiralXingCount, iResultCode;
+            int[] szArray; int iCount, iPolysegID, iResultCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LinearizePolyseg, commands);
 
             szArray = cmd.GetIntArray(0);
-            iPolysegID = cmd.GetInt(1);
-            iSpiralXingCount = cmd.GetInt(2);
+            iCount = cmd.GetInt(1);
+            iPolysegID = cmd.GetInt(2);
 
             iResultCode = EngineInterop.TM_LinearizePolyseg
-                (szArray, iPolysegID, iSpiralXingCount);
+                (szArray, iCount, iPolysegID);
 
             cmd.SetIntArray(0, szArray);
 
@@ -135,25 +135,25 @@ namespace ProDataIPC
 
         public byte[] TM_PolysegToRec(byte[] commands)
         {
-            int iPolysegID, iPointNumberOffset, iScaleFactor, iMODataFlag, AMWFlag, rotation, plane, wvsign, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iRecordID, iResultCode;
+            int iPolysegID, iPosition, iHType, iVType, iLayer, iSite, iHRep, iVRep, iHPolyseg, iVPolyseg, iPolygon, iRecordID, iResultCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegToRec, commands);
 
             iPolysegID = cmd.GetInt(0);
-            iPointNumberOffset = cmd.GetInt(1);
-            iScaleFactor = cmd.GetInt(2);
-            iMODataFlag = cmd.GetInt(3);
-            AMWFlag = cmd.GetInt(4);
-            rotation = cmd.GetInt(5);
-            plane = cmd.GetInt(6);
-            wvsign = cmd.GetInt(7);
-            sUserDefinedWLGlobalFlag = cmd.GetInt(8);
-            sSpecificWLFlag = cmd.GetInt(9);
-            sNatExtFlag = cmd.GetInt(10);
+            iPosition = cmd.GetInt(1);
+            iHType = cmd.GetInt(2);
+            iVType = cmd.GetInt(3);
+            iLayer = cmd.GetInt(4);
+            iSite = cmd.GetInt(5);
+            iHRep = cmd.GetInt(6);
+            iVRep = cmd.GetInt(7);
+            iHPolyseg = cmd.GetInt(8);
+            iVPolyseg = cmd.GetInt(9);
+            iPolygon = cmd.GetInt(10);
             iRecordID = cmd.GetInt(11);
 
             iResultCode = EngineInterop.TM_PolysegToRec
-                (iPolysegID, iPointNumberOffset, iScaleFactor, iMODataFlag, AMWFlag, rotation, plane, wvsign, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, ref iRecordID);
+                (iPolysegID, iPosition, iHType, iVType, iLayer, iSite, iHRep, iVRep, iHPolyseg, iVPolyseg, iPolygon, ref iRecordID);
 
             cmd.SetInt(11, iRecordID);
 
@@ -162,14 +162,14 @@ namespace ProDataIPC
 
         public byte[] TM_LocateStationOnPolyseg(byte[] commands)
         {
-            int iPolysegID, iLocateFlag, iResultCode; double dStation;
+            int iPolysegID, iSegment, iResultCode; double dStation;
             P3EngVcAPIContants.tmPOINT3D t3Point = new P3EngVcAPIContants.tmPOINT3D(); double d1, d2, d3;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LocateStationOnPolyseg, commands);
 
             iPolysegID = cmd.GetInt(0);
             dStation = cmd.GetDouble(1);
-            iLocateFlag = cmd.GetInt(2);
+            iSegment = cmd.GetInt(2);
             t3Point.x = cmd.GetDouble(3);
             t3Point.y = cmd.GetDouble(4);
             t3Point.z = cmd.GetDouble(5);
@@ -178,9 +178,9 @@ namespace ProDataIPC
             d3 = cmd.GetDouble(8);
 
             iResultCode = EngineInterop.TM_LocateStationOnPolyseg
-                (iPolysegID, dStation, ref iLocateFlag, ref t3Point, ref d1, ref d2, ref d3);
+                (iPolysegID, dStation, ref iSegment, ref t3Point, ref d1, ref d2, ref d3);
 
-            cmd.SetInt(2, iLocateFlag);
+            cmd.SetInt(2, iSegment);
             cmd.SetDouble(3, t3Point.x);
             cmd.SetDouble(4, t3Point.y);
             cmd.SetDouble(5, t3Point.z);
@@ -193,59 +193,59 @@ namespace ProDataIPC
 
         public byte[] TM_PolysegHead(byte[] commands)
         {
-            int PolysegID, XLocation, PolysegRecordType, iResultCode;
+            int PolysegID, HeadNode, TailNode, iResultCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegHead, commands);
 
             PolysegID = cmd.GetInt(0);
-            XLocation = cmd.GetInt(1);
-            PolysegRecordType = cmd.GetInt(2);
+            HeadNode = cmd.GetInt(1);
+            TailNode = cmd.GetInt(2);
 
             iResultCode = EngineInterop.TM_PolysegHead
-                (PolysegID, ref XLocation, ref PolysegRecordType);
+                (PolysegID, ref HeadNode, ref TailNode);
 
-            cmd.SetInt(1, XLocation);
-            cmd.SetInt(2, PolysegRecordType);
+            cmd.SetInt(1, HeadNode);
+            cmd.SetInt(2, TailNode);
 
             return cmd.OutputToClient(iResultCode);
         }
 
         public byte[] TM_PolysegNode(byte[] commands)
         {
-            int Hwnd, PolysegID, NodeID, GradeInIndex, GradeOutIndex, SpeedInIndex, SpeedOutIndex, SuperInIndex, SuperOutIndex, iResultCode;
-            double dXLocation, dGradeIn, dGradeOut, dSpeedIn;
+            int Node, NodeType, NodeID, GradeInIndex, GradeOutIndex, SpeedInIndex, SpeedOutIndex, PrevNode, NextNode, iResultCode;
+            double dX, dY, dZ, dStation;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_PolysegNode, commands);
 
-            Hwnd = cmd.GetInt(0);
-            PolysegID = cmd.GetInt(1);
+            Node = cmd.GetInt(0);
+            NodeType = cmd.GetInt(1);
             NodeID = cmd.GetInt(2);
             GradeInIndex = cmd.GetInt(3);
             GradeOutIndex = cmd.GetInt(4);
             SpeedInIndex = cmd.GetInt(5);
             SpeedOutIndex = cmd.GetInt(6);
-            SuperInIndex = cmd.GetInt(7);
-            SuperOutIndex = cmd.GetInt(8);
-            dXLocation = cmd.GetDouble(9);
-            dGradeIn = cmd.GetDouble(10);
-            dGradeOut = cmd.GetDouble(11);
-            dSpeedIn = cmd.GetDouble(12);
+            PrevNode = cmd.GetInt(7);
+            NextNode = cmd.GetInt(8);
+            dX = cmd.GetDouble(9);
+            dY = cmd.GetDouble(10);
+            dZ = cmd.GetDouble(11);
+            dStation = cmd.GetDouble(12);
 
             iResultCode = EngineInterop.TM_PolysegNode
-                (Hwnd, ref PolysegID, ref NodeID, ref GradeInIndex, ref GradeOutIndex, ref SpeedInIndex, ref SpeedOutIndex, ref SuperInIndex, ref SuperOutIndex, ref dXLocation, ref dGradeIn, ref dGradeOut, ref dSpeedIn);
+                (Node, ref NodeType, ref NodeID, ref GradeInIndex, ref GradeOutIndex, ref SpeedInIndex, ref SpeedOutIndex, ref PrevNode, ref NextNode, ref dX, ref dY, ref dZ, ref dStation);
 
-            cmd.SetInt(1, PolysegID);
+            cmd.SetInt(1, NodeType);
             cmd.SetInt(2, NodeID);
             cmd.SetInt(3, GradeInIndex);
             cmd.SetInt(4, GradeOutIndex);
             cmd.SetInt(5, SpeedInIndex);
             cmd.SetInt(6, SpeedOutIndex);
-            cmd.SetInt(7, SuperInIndex);
-            cmd.SetInt(8, SuperOutIndex);
-            cmd.SetDouble(9, dXLocation);
-            cmd.SetDouble(10, dGradeIn);
-            cmd.SetDouble(11, dGradeOut);
-            cmd.SetDouble(12, dSpeedIn);
+            cmd.SetInt(7, PrevNode);
+            cmd.SetInt(8, NextNode);
+            cmd.SetDouble(9, dX);
+            cmd.SetDouble(10, dY);
+            cmd.SetDouble(11, dZ);
+            cmd.SetDouble(12, dStation);
 
             return cmd.OutputToClient(iResultCode);
         }
@@ -269,7 +269,7 @@ namespace ProDataIPC
 
         public byte[] TM_GetHeaderPolyseg(byte[] commands)
         {
-            int PolysegID, SpiralXingIndex, SpiralXingType, iResultCode, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iExtraFlag; double dStartStation, dEndStation, dUserDefinedWLGlobal, dExtraValue1, dExtraValue2;
+            int PolysegID, SpiralXingIndex, PointCount, iResultCode, sUserDefinedWLGlobalFlag, sSpecificWLFlag, sNatExtFlag, iExtraFlag; double dStartStation, dEndStation, dUserDefinedWLGlobal, dExtraValue1, dExtraValue2;
 
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetHeaderPolyseg, commands);
@@ -281,14 +281,14 @@ namespace ProDataIPC
             dExtraValue1 = cmd.GetDouble(4);
             dExtraValue2 = cmd.GetDouble(5);
             SpiralXingIndex = cmd.GetInt(6);
-            SpiralXingType = cmd.GetInt(7);
+            PointCount = cmd.GetInt(7);
             sUserDefinedWLGlobalFlag = cmd.GetInt(8);
             sSpecificWLFlag = cmd.GetInt(9);
             sNatExtFlag = cmd.GetInt(10);
             iExtraFlag = cmd.GetInt(11);
 
             iResultCode = EngineInterop.TM_GetHeaderPolyseg
-                (PolysegID, ref dStartStation, ref dEndStation, ref dUserDefinedWLGlobal, ref dExtraValue1, ref dExtraValue2, ref SpiralXingIndex, ref SpiralXingType, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref sNatExtFlag, ref iExtraFlag);
+                (PolysegID, ref dStartStation, ref dEndStation, ref dUserDefinedWLGlobal, ref dExtraValue1, ref dExtraValue2, ref SpiralXingIndex, ref PointCount, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref sNatExtFlag, ref iExtraFlag);
 
             cmd.SetDouble(1, dStartStation);
             cmd.SetDouble(2, dEndStation);
@@ -296,7 +296,7 @@ namespace ProDataIPC
             cmd.SetDouble(4, dExtraValue1);
             cmd.SetDouble(5, dExtraValue2);
             cmd.SetInt(6, SpiralXingIndex);
-            cmd.SetInt(7, SpiralXingType);
+            cmd.SetInt(7, PointCount);
             cmd.SetInt(8, sUserDefinedWLGlobalFlag);
             cmd.SetInt(9, sSpecificWLFlag);
             cmd.SetInt(10, sNatExtFlag);
@@ -307,12 +307,12 @@ namespace ProDataIPC
 
         public byte[] TM_GetPointPolyseg(byte[] commands)
         {
-            int PolysegID, iResultCode, SpiralXingIndex, SpiralXingType, sNatExtFlag, sUserDefinedWLGlobalFlag, sSpecificWLFlag, iPointCode, ToleranceFactor, dStation; double dX, dY, dZ; byte[] dbfRecord;
+            int PolysegID, iResultCode, SpiralXingIndex, SpiralXingType, sNatExtFlag, sUserDefinedWLGlobalFlag, sSpecificWLFlag, iExtra, Node, dStation; double dX, dY, dZ; byte[] PointCode;
 
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetPointPolyseg, commands);
 
             PolysegID = cmd.GetInt(0);
-            ToleranceFactor = cmd.GetInt(1);
+            Node = cmd.GetInt(1);
             dStation = cmd.GetInt(2);
             dX = cmd.GetDouble(3);
             dY = cmd.GetDouble(4);
@@ -322,11 +322,11 @@ namespace ProDataIPC
             sNatExtFlag = cmd.GetInt(8);
             sUserDefinedWLGlobalFlag = cmd.GetInt(9);
             sSpecificWLFlag = cmd.GetInt(10);
-            iPointCode = cmd.GetInt(11);
-            dbfRecord = cmd.GetByteArray(12);
+            iExtra = cmd.GetInt(11);
+            PointCode = cmd.GetByteArray(12);
 
             iResultCode = EngineInterop.TM_GetPointPolyseg
-                (PolysegID, ToleranceFactor, dStation, ref dX, ref dY, ref dZ, ref SpiralXingIndex, ref SpiralXingType, ref sNatExtFlag, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref iPointCode, dbfRecord);
+                (PolysegID, Node, dStation, ref dX, ref dY, ref dZ, ref SpiralXingIndex, ref SpiralXingType, ref sNatExtFlag, ref sUserDefinedWLGlobalFlag, ref sSpecificWLFlag, ref iExtra, PointCode);
 
             cmd.SetDouble(3, dX);
             cmd.SetDouble(4, dY);
@@ -336,8 +336,8 @@ namespace ProDataIPC
             cmd.SetInt(8, sNatExtFlag);
             cmd.SetInt(9, sUserDefinedWLGlobalFlag);
             cmd.SetInt(10, sSpecificWLFlag);
-            cmd.SetInt(11, iPointCode);
-            cmd.SetByteArray(12, dbfRecord);
+            cmd.SetInt(11, iExtra);
+            cmd.SetByteArray(12, PointCode);
 
             return cmd.OutputToClient(iResultCode);
         }
