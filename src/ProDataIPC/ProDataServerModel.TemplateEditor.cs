@@ -102,10 +102,10 @@ namespace ProDataIPC
       var projectKey = cmd.GetInt(0);
       var typicalKey = cmd.GetInt(1);
       var station = cmd.GetInt(2);
-      var templateName = cmd.GetInt(3);
+      var templateIndex = cmd.GetInt(3);
       var applyLockedTemplates = cmd.GetInt(4);
 
-      templateEditor = new SCS900DxfUnmanaged.TemplateEditor(projectKey, typicalKey, station, templateName,
+      templateEditor = new SCS900DxfUnmanaged.TemplateEditor(projectKey, typicalKey, station, templateIndex,
         applyLockedTemplates);
 
       return cmd.OutputToClient(0);
@@ -252,13 +252,13 @@ namespace ProDataIPC
         return cmd.OutputToClient(-1);
 
       var roadSide = cmd.GetInt(0);
-      var typicalIndex = cmd.GetInt(1);
+      var nodeIndex = cmd.GetInt(1);
       var horizontalDistance = cmd.GetDouble(2);
       var verticalDistance = cmd.GetDouble(3);
       var name = cmd.GetString(4);
 
       var returnVal = templateEditor.InsertNode((SCS900DxfUnmanaged.TemplateEditor.ROAD_SIDE)roadSide,
-        typicalIndex, horizontalDistance, verticalDistance, new SCS900DxfUnmanaged.CStringWrapper1(name));
+        nodeIndex, horizontalDistance, verticalDistance, new SCS900DxfUnmanaged.CStringWrapper1(name));
 
       return cmd.OutputToClient(returnVal ? 1 : 0);
     }
@@ -273,10 +273,10 @@ namespace ProDataIPC
         return cmd.OutputToClient(-1);
 
       var roadSide = cmd.GetInt(0);
-      var typicalIndex = cmd.GetInt(1);
+      var nodeIndex = cmd.GetInt(1);
 
       var returnVal = templateEditor.DeleteNode((SCS900DxfUnmanaged.TemplateEditor.ROAD_SIDE)roadSide,
-        typicalIndex);
+        nodeIndex);
 
       return cmd.OutputToClient(returnVal ? 1 : 0);
     }

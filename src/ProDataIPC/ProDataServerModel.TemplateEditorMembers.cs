@@ -130,10 +130,10 @@ namespace ProDataIPC
             }
 
             int leftRight = cmd.GetInt(0);
-            double dhdist = cmd.GetDouble(1);
-            double dNodeIndex = cmd.GetDouble(2);
+            double horizontalDistance = cmd.GetDouble(1);
+            double verticalDistance = cmd.GetDouble(2);
 
-            int nRtn = templateEditor.GetNodeIndexOnSide((TemplateEditor.ROAD_SIDE)leftRight, dhdist, dNodeIndex);
+            int nRtn = templateEditor.GetNodeIndexOnSide((TemplateEditor.ROAD_SIDE)leftRight, horizontalDistance, verticalDistance);
 
             return cmd.OutputToClient(nRtn);
         }
