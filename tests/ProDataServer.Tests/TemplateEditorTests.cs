@@ -15,7 +15,7 @@ namespace ProDataServer.Tests
 		string Name() => Call(TE_TemplateName).Reply.GetString(0);
 
 		[Fact]
-		public void Job22_EditsATemplate()
+		public void EditsATemplate()
 		{
 			Assert.Equal(0, Code(TE_TemplateEditor1, 1, 22, 100.0, "T100", 1, 0));
 			Assert.Equal(22, Code(TE_m_roadwayIndex));
@@ -51,7 +51,7 @@ namespace ProDataServer.Tests
 		}
 
 		[Fact]
-		public void Job23_FindsTemplateStations()
+		public void FindsTemplateStations()
 		{
 			foreach (var (station, name, fg) in new[] { (100.0, "A", 1), (200.0, "B", 1), (300.0, "C", 0) }) {
 				Code(TE_TemplateEditor1, 1, 23, station, name, fg, 0);
@@ -72,7 +72,7 @@ namespace ProDataServer.Tests
 		}
 
 		[Fact]
-		public void Job24_ExportsAndImportsATemplate()
+		public void ExportsAndImportsATemplate()
 		{
 			DirectoryInfo dir = Directory.CreateTempSubdirectory();
 			try {
