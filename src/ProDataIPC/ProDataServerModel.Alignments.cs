@@ -49,19 +49,19 @@ namespace ProDataIPC
         {
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_GetHal, commands);
 
-            int station_meter_source = cmd.GetInt(0);
-            double station_value = cmd.GetDouble(1);
+            int hal_index = cmd.GetInt(0);
+            double start_station = cmd.GetDouble(1);
             int control_flag = cmd.GetInt(2);
             int control_mask = cmd.GetInt(3);
-            int hal_index = cmd.GetInt(4);
+            int polyseg = cmd.GetInt(4);
             byte[] hal_name = cmd.GetByteArray(5);
 
-            int res = EngineInterop.TM_GetHal(station_meter_source, ref station_value, ref control_flag, ref control_mask, ref hal_index, hal_name);
+            int res = EngineInterop.TM_GetHal(hal_index, ref start_station, ref control_flag, ref control_mask, ref polyseg, hal_name);
             
-            cmd.SetDouble(1, station_value);
+            cmd.SetDouble(1, start_station);
             cmd.SetInt(2, control_flag);
             cmd.SetInt(3, control_mask);
-            cmd.SetInt(4, hal_index);
+            cmd.SetInt(4, polyseg);
             cmd.SetByteArray(5, hal_name);
 
             return cmd.OutputToClient(res);
@@ -109,14 +109,14 @@ namespace ProDataIPC
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_LengthToStationHal, commands);
 
             double length = cmd.GetDouble(0);
-            int flag = cmd.GetInt(1);
-            double station_value = cmd.GetDouble(2);
-            int meter_source = cmd.GetInt(3);
+            int pline_rec = cmd.GetInt(1);
+            double station = cmd.GetDouble(2);
+            int pos = cmd.GetInt(3);
 
-            int res = EngineInterop.TM_LengthToStationHal(length, flag, ref station_value, ref meter_source);
+            int res = EngineInterop.TM_LengthToStationHal(length, pline_rec, ref station, ref pos);
 
-            cmd.SetDouble(2, station_value);
-            cmd.SetInt(3, meter_source);
+            cmd.SetDouble(2, station);
+            cmd.SetInt(3, pos);
             return cmd.OutputToClient(res);
         }
 
@@ -124,14 +124,14 @@ namespace ProDataIPC
         {
             IPCCommand cmd = new IPCCommand((int)ProCommands.TM_StationToLengthHal, commands);
 
-            double length = cmd.GetDouble(0);
+            double station = cmd.GetDouble(0);
             int flag = cmd.GetInt(1);
-            int meter_source = cmd.GetInt(2);
-            double station_value = cmd.GetDouble(3);
+            int hal_index = cmd.GetInt(2);
+            double length = cmd.GetDouble(3);
 
-            int res = EngineInterop.TM_StationToLengthHal(length, flag, meter_source, ref station_value);
+            int res = EngineInterop.TM_StationToLengthHal(station, flag, hal_index, ref length);
 
-            cmd.SetDouble(3, station_value);
+            cmd.SetDouble(3, length);
             return cmd.OutputToClient(res);
         }
 
@@ -141,12 +141,12 @@ namespace ProDataIPC
 
             double x = cmd.GetDouble(0);
             double y = cmd.GetDouble(1);
-            int meter_source = cmd.GetInt(2);
+            int polyseg = cmd.GetInt(2);
             double station = cmd.GetDouble(3);
             double offset = cmd.GetDouble(4);
             int location = cmd.GetInt(5);
 
-            int res = EngineInterop.TM_LocatePointPolysegHal(x, y, meter_source, ref station, ref offset, ref location);
+            int res = EngineInterop.TM_LocatePointPolysegHal(x, y, polyseg, ref station, ref offset, ref location);
 
             cmd.SetDouble(3, station);
             cmd.SetDouble(4, offset);
