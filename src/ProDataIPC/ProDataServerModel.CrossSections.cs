@@ -8,39 +8,39 @@ namespace ProDataIPC
         public byte[] TM_GetShapeHeader(byte[] commands)
         {
             IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetShapeHeader, commands);
-            int id = ipcCommand.GetInt(0);
-            int station = ipcCommand.GetInt(1);
+            int shapeHandle = ipcCommand.GetInt(0);
+            int shapeNo = ipcCommand.GetInt(1);
             double slope = ipcCommand.GetDouble(2);
             int point1 = ipcCommand.GetInt(3);
             int numPoints = ipcCommand.GetInt(4);
-            int batter = ipcCommand.GetInt(5);
+            int shapeType = ipcCommand.GetInt(5);
             int leftExcess = ipcCommand.GetInt(6);
             int rightExcess = ipcCommand.GetInt(7);
             int actualSide = ipcCommand.GetInt(8);
-            int actualSideSys = ipcCommand.GetInt(9);
+            int flag = ipcCommand.GetInt(9);
             int leftWidth = ipcCommand.GetInt(10);
             int rightWidth = ipcCommand.GetInt(11);
             int leftWidthSys = ipcCommand.GetInt(12);
             int rightWidthSys = ipcCommand.GetInt(13);
-            int pointList = ipcCommand.GetInt(14);
+            int pointCount = ipcCommand.GetInt(14);
             int plRowNo = ipcCommand.GetInt(15);
             byte[] polyName = ipcCommand.GetByteArray(16);
 
-            int answer = EngineInterop.TM_GetShapeHeader(id, station, ref slope, ref point1, ref numPoints, ref batter, ref leftExcess, ref rightExcess, ref actualSide, ref actualSideSys, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref pointList, ref plRowNo, polyName);
+            int answer = EngineInterop.TM_GetShapeHeader(shapeHandle, shapeNo, ref slope, ref point1, ref numPoints, ref shapeType, ref leftExcess, ref rightExcess, ref actualSide, ref flag, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref pointCount, ref plRowNo, polyName);
 
             ipcCommand.SetDouble(2, slope);
             ipcCommand.SetInt(3, point1);
             ipcCommand.SetInt(4, numPoints);
-            ipcCommand.SetInt(5, batter);
+            ipcCommand.SetInt(5, shapeType);
             ipcCommand.SetInt(6, leftExcess);
             ipcCommand.SetInt(7, rightExcess);
             ipcCommand.SetInt(8, actualSide);
-            ipcCommand.SetInt(9, actualSideSys);
+            ipcCommand.SetInt(9, flag);
             ipcCommand.SetInt(10, leftWidth);
             ipcCommand.SetInt(11, rightWidth);
             ipcCommand.SetInt(12, leftWidthSys);
             ipcCommand.SetInt(13, rightWidthSys);
-            ipcCommand.SetInt(14, pointList);
+            ipcCommand.SetInt(14, pointCount);
             ipcCommand.SetInt(15, plRowNo);
             ipcCommand.SetByteArray(16, polyName);
             return ipcCommand.OutputToClient(answer);
@@ -60,20 +60,20 @@ namespace ProDataIPC
             IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_FindXsection, commands);
             double station = ipcCommand.GetDouble(0);
             int pointListRowNo = ipcCommand.GetInt(1);
-            int index = ipcCommand.GetInt(2);
-            double leftWidth = ipcCommand.GetDouble(3);
-            double rightWidth = ipcCommand.GetDouble(4);
-            int leftWidthSys = ipcCommand.GetInt(5);
+            int mode = ipcCommand.GetInt(2);
+            double foundStation = ipcCommand.GetDouble(3);
+            double stationLocation = ipcCommand.GetDouble(4);
+            int roadway = ipcCommand.GetInt(5);
             int rightWidthSys = ipcCommand.GetInt(6);
-            int actualSide = ipcCommand.GetInt(7);
+            int found = ipcCommand.GetInt(7);
 
-            int answer = EngineInterop.TM_FindXsection(station, pointListRowNo, index, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref actualSide);
+            int answer = EngineInterop.TM_FindXsection(station, pointListRowNo, mode, ref foundStation, ref stationLocation, ref roadway, ref rightWidthSys, ref found);
 
-            ipcCommand.SetDouble(3, leftWidth);
-            ipcCommand.SetDouble(4, rightWidth);
-            ipcCommand.SetInt(5, leftWidthSys);
+            ipcCommand.SetDouble(3, foundStation);
+            ipcCommand.SetDouble(4, stationLocation);
+            ipcCommand.SetInt(5, roadway);
             ipcCommand.SetInt(6, rightWidthSys);
-            ipcCommand.SetInt(7, actualSide);
+            ipcCommand.SetInt(7, found);
             return ipcCommand.OutputToClient(answer);
         }
 
@@ -81,12 +81,12 @@ namespace ProDataIPC
         {
             IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetXDesign, commands);
             double station = ipcCommand.GetDouble(0);
-            int pointListRowNo = ipcCommand.GetInt(1);
-            int index = ipcCommand.GetInt(2);
+            int xsection = ipcCommand.GetInt(1);
+            int roadway = ipcCommand.GetInt(2);
             int batter = ipcCommand.GetInt(3);
             int numPoints = ipcCommand.GetInt(4);
-            double leftWidth = ipcCommand.GetDouble(5);
-            double rightWidth = ipcCommand.GetDouble(6);
+            double x = ipcCommand.GetDouble(5);
+            double y = ipcCommand.GetDouble(6);
             double leftWidthSys = ipcCommand.GetDouble(7);
             double rightWidthSys = ipcCommand.GetDouble(8);
             int leftExcess = ipcCommand.GetInt(9);
@@ -98,16 +98,16 @@ namespace ProDataIPC
             int leftWidthSysCo = ipcCommand.GetInt(15);
             int rightWidthSysCo = ipcCommand.GetInt(16);
             int dwl = ipcCommand.GetInt(17);
-            int dwr = ipcCommand.GetInt(18);
+            int polyseg = ipcCommand.GetInt(18);
             int elr = ipcCommand.GetInt(19);
             int err = ipcCommand.GetInt(20);
             IntPtr dpts = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)) * 25);
 
-            int answer = EngineInterop.TM_GetXDesign(station, pointListRowNo, index, batter, numPoints, ref leftWidth, ref rightWidth, ref leftWidthSys, ref rightWidthSys, ref leftExcess, ref rightExcess, ref actualSide, ref actualSideSys, ref leftWidthCo, ref rightWidthCo, ref leftWidthSysCo, ref rightWidthSysCo, ref dwl, ref dwr, ref elr, ref err, dpts);
+            int answer = EngineInterop.TM_GetXDesign(station, xsection, roadway, batter, numPoints, ref x, ref y, ref leftWidthSys, ref rightWidthSys, ref leftExcess, ref rightExcess, ref actualSide, ref actualSideSys, ref leftWidthCo, ref rightWidthCo, ref leftWidthSysCo, ref rightWidthSysCo, ref dwl, ref polyseg, ref elr, ref err, dpts);
             Marshal.FreeHGlobal(dpts);
 
-            ipcCommand.SetDouble(5, leftWidth);
-            ipcCommand.SetDouble(6, rightWidth);
+            ipcCommand.SetDouble(5, x);
+            ipcCommand.SetDouble(6, y);
             ipcCommand.SetDouble(7, leftWidthSys);
             ipcCommand.SetDouble(8, rightWidthSys);
             ipcCommand.SetInt(9, leftExcess);
@@ -119,7 +119,7 @@ namespace ProDataIPC
             ipcCommand.SetInt(15, leftWidthSysCo);
             ipcCommand.SetInt(16, rightWidthSysCo);
             ipcCommand.SetInt(17, dwl);
-            ipcCommand.SetInt(18, dwr);
+            ipcCommand.SetInt(18, polyseg);
             ipcCommand.SetInt(19, elr);
             ipcCommand.SetInt(20, err);
             return ipcCommand.OutputToClient(answer);
@@ -166,24 +166,24 @@ namespace ProDataIPC
         public byte[] TM_GetSitIndexXdesign(byte[] commands)
         {
             IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_GetSitIndexXdesign, commands);
-            int station = ipcCommand.GetInt(0);
-            int pointListRowNo = ipcCommand.GetInt(1);
-            int index = ipcCommand.GetInt(2);
-            int leftWidth = ipcCommand.GetInt(3);
-            int rightWidth = ipcCommand.GetInt(4);
-            int leftExtra = ipcCommand.GetInt(5);
-            int rightExtra = ipcCommand.GetInt(6);
+            int xsection = ipcCommand.GetInt(0);
+            int polyseg = ipcCommand.GetInt(1);
+            int node = ipcCommand.GetInt(2);
+            int roadway = ipcCommand.GetInt(3);
+            int template = ipcCommand.GetInt(4);
+            int section = ipcCommand.GetInt(5);
+            int element = ipcCommand.GetInt(6);
             int actualSide = ipcCommand.GetInt(7);
-            int actualSideSys = ipcCommand.GetInt(8);
+            int shapeIndex = ipcCommand.GetInt(8);
 
-            int answer = EngineInterop.TM_GetSitIndexXdesign(station, pointListRowNo, index, ref leftWidth, ref rightWidth, ref leftExtra, ref rightExtra, ref actualSide, ref actualSideSys);
+            int answer = EngineInterop.TM_GetSitIndexXdesign(xsection, polyseg, node, ref roadway, ref template, ref section, ref element, ref actualSide, ref shapeIndex);
 
-            ipcCommand.SetInt(3, leftWidth);
-            ipcCommand.SetInt(4, rightWidth);
-            ipcCommand.SetInt(5, leftExtra);
-            ipcCommand.SetInt(6, rightExtra);
+            ipcCommand.SetInt(3, roadway);
+            ipcCommand.SetInt(4, template);
+            ipcCommand.SetInt(5, section);
+            ipcCommand.SetInt(6, element);
             ipcCommand.SetInt(7, actualSide);
-            ipcCommand.SetInt(8, actualSideSys);
+            ipcCommand.SetInt(8, shapeIndex);
             return ipcCommand.OutputToClient(answer);
         }
 
@@ -218,13 +218,13 @@ namespace ProDataIPC
         {
             IPCCommand ipcCommand = new IPCCommand((int)ProCommands.TM_LocateStationRoadway, commands);
             double station = ipcCommand.GetDouble(0);
-            int pointListRowNo = ipcCommand.GetInt(1);
-            int index = ipcCommand.GetInt(2);
-            int numPoints = ipcCommand.GetInt(3);
+            int roadway = ipcCommand.GetInt(1);
+            int template = ipcCommand.GetInt(2);
+            int templateHandle = ipcCommand.GetInt(3);
             double offset = ipcCommand.GetDouble(4);
             int pIndex = ipcCommand.GetInt(5);
 
-            int answer = EngineInterop.TM_LocateStationRoadway(station, pointListRowNo, index, numPoints, ref offset, ref pIndex);
+            int answer = EngineInterop.TM_LocateStationRoadway(station, roadway, template, templateHandle, ref offset, ref pIndex);
 
             ipcCommand.SetDouble(4, offset);
             ipcCommand.SetInt(5, pIndex);

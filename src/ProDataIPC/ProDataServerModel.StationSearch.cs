@@ -17,7 +17,7 @@ namespace ProDataIPC
             return RecordHandle;
         }
 
-        private bool ValidateRange(double Station, int Alignment)
+        private bool ValidateRange(double Station, int Roadway)
         {
             int Xsection = 0;
             int Polyseg = 0;
@@ -41,7 +41,7 @@ namespace ProDataIPC
                 int Field11 = 0;
 
                 var intPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Int32)) * 25);
-                if (EngineInterop.TM_GetXDesign(Station, Xsection, Alignment, 1, 0, ref StatLoc, ref Elevation, ref Offset, ref Offset,
+                if (EngineInterop.TM_GetXDesign(Station, Xsection, Roadway, 1, 0, ref StatLoc, ref Elevation, ref Offset, ref Offset,
                         ref Field1, ref Field2, ref Field3, ref Field4, ref Field5, ref Field6, ref Field7, ref Field8, ref Field9,
                         ref Polyseg, ref Field10, ref Field11, intPtr) != 0)
                 {
@@ -75,7 +75,7 @@ namespace ProDataIPC
             int Template = 1;
             double Stat = 0;
             double Origin = 0;
-            int Mode = 0;
+            int FoundRoadway = 0;
 
             IsValid = HasTemplate = true;
             if (UseTemplates)
@@ -124,19 +124,19 @@ namespace ProDataIPC
             }
 
             int Found = -1;
-            Mode = -1;
+            FoundRoadway = -1;
             BestStation = Start;
-            if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GE, ref Stat, ref Staloc, ref Mode, ref Unused, ref Found) == 0 && Found != 0)
+            if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GE, ref Stat, ref Staloc, ref FoundRoadway, ref Unused, ref Found) == 0 && Found != 0)
                 return true;
 
             bool Valid = false;
             double Next = 0;
             while (!Valid)
             {
-                if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GT, ref Next, ref Staloc, ref Mode, ref Unused, ref Found) != 0)
+                if (EngineInterop.TM_FindXsection(BestStation, 0, FIND_GT, ref Next, ref Staloc, ref FoundRoadway, ref Unused, ref Found) != 0)
                     break;
                 BestStation = Next;
-                Valid = ValidateRange(BestStation, Mode);
+                Valid = ValidateRange(BestStation, FoundRoadway);
             }
             if (!Valid)
             {
