@@ -7,16 +7,16 @@ namespace ProDataIPC {
 			int arg_1;
 			byte[] array;
 			byte[] array2;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_EditRoad, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
 			array = iPCCommand.GetByteArray(2);
 			array2 = iPCCommand.GetByteArray(3);
-			_ = EngineInterop.TM_EditRoad(arg_0, arg_1, array, array2);
+			result = EngineInterop.TM_EditRoad(arg_0, arg_1, array, array2);
 			iPCCommand.SetByteArray(2, array);
 			iPCCommand.SetByteArray(3, array2);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_GetRoadway(byte[] commands) {
@@ -28,7 +28,7 @@ namespace ProDataIPC {
 			int arg_5;
 			int arg_6;
 			byte[] array;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetRoadway, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -38,14 +38,14 @@ namespace ProDataIPC {
 			arg_5 = iPCCommand.GetInt(5);
 			arg_6 = iPCCommand.GetInt(6);
 			array = iPCCommand.GetByteArray(7);
-			_ = EngineInterop.TM_GetRoadway(arg_0, arg_1, ref arg_2, ref arg_3, ref arg_4, ref arg_5, ref arg_6, array);
+			result = EngineInterop.TM_GetRoadway(arg_0, arg_1, ref arg_2, ref arg_3, ref arg_4, ref arg_5, ref arg_6, array);
 			iPCCommand.SetInt(2, arg_2);
 			iPCCommand.SetInt(3, arg_3);
 			iPCCommand.SetInt(4, arg_4);
 			iPCCommand.SetInt(5, arg_5);
 			iPCCommand.SetInt(6, arg_6);
 			iPCCommand.SetByteArray(7, array);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_SaveRoadway(byte[] commands) {
@@ -55,7 +55,7 @@ namespace ProDataIPC {
 			int arg_3;
 			byte[] array;
 			int arg_5;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_SaveRoadway, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -63,22 +63,22 @@ namespace ProDataIPC {
 			arg_3 = iPCCommand.GetInt(3);
 			array = iPCCommand.GetByteArray(4);
 			arg_5 = iPCCommand.GetInt(5);
-			_ = EngineInterop.TM_SaveRoadway(arg_0, arg_1, arg_2, arg_3, array, ref arg_5);
+			result = EngineInterop.TM_SaveRoadway(arg_0, arg_1, arg_2, arg_3, array, ref arg_5);
 			iPCCommand.SetByteArray(4, array);
 			iPCCommand.SetInt(5, arg_5);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_GetNumberSurfaces(byte[] commands) {
 			int arg_0;
 			int arg_1;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetNumberSurfaces, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
-			_ = EngineInterop.TM_GetNumberSurfaces(arg_0, ref arg_1);
+			result = EngineInterop.TM_GetNumberSurfaces(arg_0, ref arg_1);
 			iPCCommand.SetInt(1, arg_1);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_GetSurface(byte[] commands) {
@@ -90,7 +90,7 @@ namespace ProDataIPC {
 			int arg_5;
 			int arg_6;
 			byte[] array;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetSurface, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -100,14 +100,14 @@ namespace ProDataIPC {
 			arg_5 = iPCCommand.GetInt(5);
 			arg_6 = iPCCommand.GetInt(6);
 			array = iPCCommand.GetByteArray(7);
-			_ = EngineInterop.TM_GetSurface(arg_0, arg_1, ref arg_2, ref arg_3, ref arg_4, ref arg_5, ref arg_6, array);
+			result = EngineInterop.TM_GetSurface(arg_0, arg_1, ref arg_2, ref arg_3, ref arg_4, ref arg_5, ref arg_6, array);
 			iPCCommand.SetInt(2, arg_2);
 			iPCCommand.SetInt(3, arg_3);
 			iPCCommand.SetInt(4, arg_4);
 			iPCCommand.SetInt(5, arg_5);
 			iPCCommand.SetInt(6, arg_6);
 			iPCCommand.SetByteArray(7, array);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_GetHeaderTemplate(byte[] commands) {
@@ -120,7 +120,7 @@ namespace ProDataIPC {
 			int arg_6;
 			int arg_7;
 			byte[] array;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetHeaderTemplate, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -131,13 +131,13 @@ namespace ProDataIPC {
 			arg_6 = iPCCommand.GetInt(6);
 			arg_7 = iPCCommand.GetInt(7);
 			array = iPCCommand.GetByteArray(8);
-			_ = EngineInterop.TM_GetHeaderTemplate(arg_0, arg_1, arg_2, arg_3, ref arg_4, ref arg_5, ref arg_6, ref arg_7, array);
+			result = EngineInterop.TM_GetHeaderTemplate(arg_0, arg_1, arg_2, arg_3, ref arg_4, ref arg_5, ref arg_6, ref arg_7, array);
 			iPCCommand.SetDouble(4, arg_4);
 			iPCCommand.SetInt(5, arg_5);
 			iPCCommand.SetInt(6, arg_6);
 			iPCCommand.SetInt(7, arg_7);
 			iPCCommand.SetByteArray(8, array);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_FindTemplate(byte[] commands) {
@@ -149,7 +149,7 @@ namespace ProDataIPC {
 			int arg_5;
 			int arg_6;
 			int arg_7;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_FindTemplate, commands);
 			arg_0 = iPCCommand.GetDouble(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -159,10 +159,10 @@ namespace ProDataIPC {
 			arg_5 = iPCCommand.GetInt(5);
 			arg_6 = iPCCommand.GetInt(6);
 			arg_7 = iPCCommand.GetInt(7);
-			_ = EngineInterop.TM_FindTemplate(arg_0, arg_1, arg_2, arg_3, arg_4, arg_5, ref arg_6, ref arg_7);
+			result = EngineInterop.TM_FindTemplate(arg_0, arg_1, arg_2, arg_3, arg_4, arg_5, ref arg_6, ref arg_7);
 			iPCCommand.SetInt(6, arg_6);
 			iPCCommand.SetInt(7, arg_7);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] TM_GetShapeinTemplate(byte[] commands) {
@@ -192,7 +192,7 @@ namespace ProDataIPC {
 			int arg_23;
 			int arg_24;
 			int arg_25;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.TM_GetShapeinTemplate, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -220,7 +220,7 @@ namespace ProDataIPC {
 			arg_23 = iPCCommand.GetInt(23);
 			arg_24 = iPCCommand.GetInt(24);
 			arg_25 = iPCCommand.GetInt(25);
-			_ = EngineInterop.TM_GetShapeinTemplate(arg_0, arg_1, arg_2, arg_3, arg_4, arg_5, ref arg_6, ref arg_7, ref arg_8, ref arg_9, ref arg_10, ref arg_11, ref arg_12, ref arg_13, ref arg_14, ref arg_15, ref arg_16, ref arg_17, ref arg_18, ref arg_19, ref arg_20, ref arg_21, ref arg_22, ref arg_23, ref arg_24, ref arg_25);
+			result = EngineInterop.TM_GetShapeinTemplate(arg_0, arg_1, arg_2, arg_3, arg_4, arg_5, ref arg_6, ref arg_7, ref arg_8, ref arg_9, ref arg_10, ref arg_11, ref arg_12, ref arg_13, ref arg_14, ref arg_15, ref arg_16, ref arg_17, ref arg_18, ref arg_19, ref arg_20, ref arg_21, ref arg_22, ref arg_23, ref arg_24, ref arg_25);
 			iPCCommand.SetDouble(6, arg_6);
 			iPCCommand.SetDouble(7, arg_7);
 			iPCCommand.SetDouble(8, arg_8);
@@ -241,7 +241,7 @@ namespace ProDataIPC {
 			iPCCommand.SetInt(23, arg_23);
 			iPCCommand.SetInt(24, arg_24);
 			iPCCommand.SetInt(25, arg_25);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] PSEG_AzimuthRateOfPolyseg(byte[] commands) {
@@ -251,7 +251,7 @@ namespace ProDataIPC {
 			double arg_3;
 			double arg_4;
 			double arg_5;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_AzimuthRateOfPolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -259,28 +259,28 @@ namespace ProDataIPC {
 			arg_3 = iPCCommand.GetDouble(3);
 			arg_4 = iPCCommand.GetDouble(4);
 			arg_5 = iPCCommand.GetDouble(5);
-			_ = PolySegNative.AzimuthRateOfPolyseg(arg_0, arg_1, arg_2, ref arg_3, ref arg_4, ref arg_5);
+			result = PolySegNative.AzimuthRateOfPolyseg(arg_0, arg_1, arg_2, ref arg_3, ref arg_4, ref arg_5);
 			iPCCommand.SetDouble(3, arg_3);
 			iPCCommand.SetDouble(4, arg_4);
 			iPCCommand.SetDouble(5, arg_5);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 
 		public byte[] PSEG_GetSegmentPolyseg(byte[] commands) {
 			int arg_0;
 			int arg_1;
 			IntPtr ptr;
-			Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT pOLYSEG_SEGMENT;
+			Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT segment;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_GetSegmentPolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
-			pOLYSEG_SEGMENT = new Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT();
+			segment = new Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT();
 			ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Brimeto.SCS900.Data.ProData.PolysegAPIConstants.POLYSEG_SEGMENT)));
-			Marshal.StructureToPtr(pOLYSEG_SEGMENT, ptr, false);
+			Marshal.StructureToPtr(segment, ptr, false);
 			PolySegNative.GetSegmentPolyseg(arg_0, arg_1, ptr);
-			Marshal.PtrToStructure(ptr, pOLYSEG_SEGMENT);
+			Marshal.PtrToStructure(ptr, segment);
 			Marshal.FreeHGlobal(ptr);
-			iPCCommand.SetPolysegSegment(2, pOLYSEG_SEGMENT);
+			iPCCommand.SetPolysegSegment(2, segment);
 			return iPCCommand.OutputToClient(1);
 		}
 
@@ -293,7 +293,7 @@ namespace ProDataIPC {
 			double arg_5;
 			int arg_6;
 			Brimeto.SCS900.Data.ProData.GeoAPI.DPT3D lastUsed;
-			int _ = 0;
+			int result = 0;
 			IPCCommand iPCCommand = new IPCCommand((int)ProCommands.PSEG_InsertNodePolyseg, commands);
 			arg_0 = iPCCommand.GetInt(0);
 			arg_1 = iPCCommand.GetInt(1);
@@ -306,12 +306,12 @@ namespace ProDataIPC {
 			lastUsed.x = arg_3;
 			lastUsed.y = arg_4;
 			lastUsed.z = arg_5;
-			_ = PolySegNative.InsertNodePolyseg(arg_0, arg_1, arg_2, ref lastUsed, ref arg_6);
+			result = PolySegNative.InsertNodePolyseg(arg_0, arg_1, arg_2, ref lastUsed, ref arg_6);
 			iPCCommand.SetDouble(3, lastUsed.x);
 			iPCCommand.SetDouble(4, lastUsed.y);
 			iPCCommand.SetDouble(5, lastUsed.z);
 			iPCCommand.SetInt(6, arg_6);
-			return iPCCommand.OutputToClient(_);
+			return iPCCommand.OutputToClient(result);
 		}
 	}
 }
