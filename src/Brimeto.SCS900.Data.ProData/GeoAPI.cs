@@ -1,6 +1,5 @@
 namespace Brimeto.SCS900.Data.ProData {
     using System.Runtime.InteropServices;
-    using Brimeto.SCS900.Data.ProData;
     
     
     public static class GeoAPI {

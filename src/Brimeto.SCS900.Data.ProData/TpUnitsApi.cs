@@ -1,5 +1,4 @@
 namespace Brimeto.SCS900.Data.ProData {
-    using Brimeto.SCS900.Data.ProData;
     
     
     public static class TpUnitsApi {

@@ -1,5 +1,3 @@
-using ProDataIPC;
-
 // ReSharper disable once CheckNamespace
 namespace ProDataIPC
 {

@@ -1,5 +1,4 @@
 namespace ProDataIPC {
-    using ProDataIPC;
     
     
     public enum ProMemberTypes {

@@ -1,5 +1,4 @@
 namespace SCS900DxfUnmanaged {
-    using SCS900DxfUnmanaged;
     
     
     public class CStringWrapper1 : System.IDisposable {

@@ -1,5 +1,4 @@
 namespace SCS900DxfUnmanaged {
-    using SCS900DxfUnmanaged;
     
     
     public class TemplateEditor : System.IDisposable {
