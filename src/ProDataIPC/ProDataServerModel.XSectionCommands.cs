@@ -22,20 +22,20 @@ namespace ProDataIPC
 
       int segment = 0;
       var point = default(tmPOINT3D);
-      double x = 0;
-      double y = 0;
-      double z = 0;
+      double newStation = 0;
+      double directionX = 0;
+      double directionY = 0;
       double length = 0;
 
       if (EngineInterop.TM_StationToLengthHal(dStation, iRoadway, iHal, ref length) != 0)
         return (false);
 
-      if (EngineInterop.TM_LocateStationOnPolyseg(iHalPolyseg, length, ref segment, ref point, ref x, ref y, ref z) != 0)
+      if (EngineInterop.TM_LocateStationOnPolyseg(iHalPolyseg, length, ref segment, ref point, ref newStation, ref directionX, ref directionY) != 0)
         return (false);
 
-      var temp = new NLLocation(0, 0);
+      var origin = new NLLocation(0, 0);
 
-      temp.Inverse(new NLLocation(y, z), out dAzimuth);
+      origin.Inverse(new NLLocation(directionX, directionY), out dAzimuth);
 
       dLength = length;
 

@@ -89,11 +89,11 @@ namespace ProDataIPC
                 NLLocation xSecPlanes = new NLLocation(stationFromStart, xOffset, yOffset);
                 sxPlane.MapXSectionPtOntoMap(xSecPlanes, out NLLocation newPt);
 
-                int designIndex, roadwayID, side, elementIndex, templateID, offsetIndex, blockStart, blockLength, offsetCount;
+                int designIndex, roadwayID, side, elementIndex, templateID, offsetIndex, shapeNo, shapeHandle, shapeCount;
                 int pointType = -1;
-                if (ReadHeader(modelID, polysegID, node, ref segmentNameBuffer, out designIndex, out roadwayID, out side, out elementIndex, out templateID, out offsetIndex, out blockStart, out blockLength, out offsetCount))
+                if (ReadHeader(modelID, polysegID, node, ref segmentNameBuffer, out designIndex, out roadwayID, out side, out elementIndex, out templateID, out offsetIndex, out shapeNo, out shapeHandle, out shapeCount))
                 {
-                    pointType = DecodeBlock(blockStart, blockLength, ref dataBuffer);
+                    pointType = DecodeBlock(shapeNo, shapeHandle, ref dataBuffer);
                 }
                 if (side < 0)
                 {
@@ -127,7 +127,7 @@ namespace ProDataIPC
                     }
                     else if (roadwayID != lastPline.RoadwayID)
                     {
-                        if (pointType == 0 && IsValidRoadway(lastRoadway) && side == 0 && offsetIndex < offsetCount - 1)
+                        if (pointType == 0 && IsValidRoadway(lastRoadway) && side == 0 && offsetIndex < shapeCount - 1)
                         {
                             int nextOffsetIndex = offsetIndex + 1;
                             int nextPointType;
