@@ -22,7 +22,7 @@ namespace ProDataIPC
       string transactionControlJobName)
     {
       var tempTemplatePath = outputFolder;
-      if (tempTemplatePath.Length > 0 && tempTemplatePath[1] != '\\')
+      if (tempTemplatePath.Length > 0 && tempTemplatePath[tempTemplatePath.Length - 1] != '\\')
         tempTemplatePath += XorTextTransform.ApplyXor("", 60175);
 
       tempTemplatePath = tempTemplatePath + XorTextTransform.ApplyXor("", 61891) + projectName +
